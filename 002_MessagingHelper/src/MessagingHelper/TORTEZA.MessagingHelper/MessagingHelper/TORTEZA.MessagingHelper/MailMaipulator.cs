@@ -31,6 +31,8 @@ namespace TORTEZA.MessagingHelper
             Exception exErr;
             try
             {
+                if (m_tempPathAttachment == null)
+                    m_tempPathAttachment = new List<string>();
                 newMsgItem = new Aspose.Email.MailMessage();
                 if (newMsgItem.MessageId != null)
                     newMsgItem.MessageId = null;
