@@ -12,7 +12,7 @@ using Xunit;
 
 namespace PSTWriter.Tests
 {
-    /// <summary>Each job of RedemptionWriter on the Redemption stand-in, reading the written PST back through a new session.</summary>
+    /// <summary>Each job of RedemptionWriter on the Redemption stand-in, reading the PST file it writes back.</summary>
     public class RedemptionWriterTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "pstwriter-" + Guid.NewGuid().ToString("N"));
