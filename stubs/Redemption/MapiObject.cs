@@ -14,6 +14,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Text.RegularExpressions;
 using MimeKit;
 
 namespace Redemption
@@ -108,9 +109,9 @@ namespace Redemption
             switch (p_name)
             {
                 case "get_Fields":
-                    return As(this[Convert.ToString(p_args[0])], p_returnType);
+                    return As(this[FieldName(p_args[0])], p_returnType);
                 case "set_Fields":
-                    this[Convert.ToString(p_args[0])] = p_args[1];
+                    this[FieldName(p_args[0])] = p_args[1];
                     return null;
                 case "get_Parent":
                     return m_parent == null ? null : m_parent.Proxy;
@@ -163,6 +164,15 @@ namespace Redemption
                 return null;
             }
             throw new NotSupportedException(m_type.Name + "." + p_name);
+        }
+
+        /// <summary>A property named by text must be a DASL name, a URI that starts with its scheme ("http:", "urn:", "DAV:"); any other name is refused.</summary>
+        private static string FieldName(object p_name)
+        {
+            string name = Convert.ToString(p_name);
+            if (p_name is string && !Regex.IsMatch(name, "^[A-Za-z][A-Za-z0-9+.-]*:"))
+                throw new ArgumentException("The property name is not valid: '" + name + "'");
+            return name;
         }
 
         internal static object As(object p_value, Type p_type)

@@ -142,14 +142,17 @@ namespace MessagingHelper.Tests
             }
         }
 
+        // the charset of the HTML may be quoted, or unknown to the runtime: then the bytes are read as utf-8
         [Theory]
-        [InlineData(-1, 28591, "iso-8859-1")]
-        [InlineData(65001, 65001, "utf-8")]
-        public void Eml_HtmlBytesAreReadInTheCodePageOrElseInTheCharsetOfTheHtml(int codePage, int bytesCodePage, string charset)
+        [InlineData(-1, 28591, "content=\"text/html; charset=iso-8859-1\"", "iso-8859-1")]
+        [InlineData(65001, 65001, "content=\"text/html; charset=iso-8859-1\"", "utf-8")]
+        [InlineData(-1, 28591, "charset=\"iso-8859-1\"", "iso-8859-1")]
+        [InlineData(-1, 65001, "content=\"text/html; charset=x-unknown\"", "utf-8")]
+        public void HtmlBytesAreReadInTheCodePageOrElseInTheCharsetOfTheHtml(int codePage, int bytesCodePage, string meta, string charset)
         {
             Mail mail = SampleMail.Build();
             mail.HTMLBody = null;
-            mail.ByteArrHtmlBody = Encoding.GetEncoding(bytesCodePage).GetBytes("<html><head><meta content=\"text/html; charset=iso-8859-1\"></head><body>Grüße</body></html>");
+            mail.ByteArrHtmlBody = Encoding.GetEncoding(bytesCodePage).GetBytes("<html><head><meta " + meta + "></head><body>Grüße</body></html>");
             mail.InternetCodepage = codePage;
 
             MimeMessage message = MimeMessage.Load(ToEml(mail, out _));
@@ -157,6 +160,20 @@ namespace MessagingHelper.Tests
             TextPart html = message.BodyParts.OfType<TextPart>().Single(p => p.IsHtml);
             Assert.Equal(charset, html.ContentType.Charset, true);
             Assert.Contains("Grüße", html.Text);
+            using (Storage.Message msg = ToMsg(mail, out _))
+                Assert.Contains("Grüße", msg.BodyHtml);
+        }
+
+        [Fact]
+        public void AttachmentsWhoseExtensionHoldsAPathCharacter_AreWrittenInTheFolder()
+        {
+            Mail mail = SampleMail.Build();
+            mail.Attachments[2].Extension = ".eml/1";
+            mail.Attachments.Add(new Attachment { FileName = "notes", Extension = ".txt/1", AsArray = Encoding.ASCII.GetBytes("notes") });
+
+            using (Storage.Message msg = ToMsg(mail, out _))
+                Assert.Equal(4, msg.Attachments.Count);
+            Assert.Equal(3, MimeMessage.Load(ToEml(mail, out _)).Attachments.Count());
         }
 
         [Fact]

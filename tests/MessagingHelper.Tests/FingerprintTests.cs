@@ -39,6 +39,13 @@ namespace MessagingHelper.Tests
             mail.Subject = "Other";
             Assert.NotEqual(mailSha256, manipulator.GetSHA256Value(mail));
             Assert.NotEqual(mailSha1, manipulator.GetSHA1ValueGeneric(mail));
+            mail.Subject = "Café";
+            string nonAsciiSha256 = manipulator.GetSHA256Value(mail);
+            string nonAsciiSha1 = manipulator.GetSHA1ValueGeneric(mail);
+            mail.Subject = "Cafè";
+            Assert.NotEqual(nonAsciiSha256, manipulator.GetSHA256Value(mail));
+            Assert.NotEqual(nonAsciiSha1, manipulator.GetSHA1ValueGeneric(mail));
+            mail.Subject = "Other";
             Assert.Equal(64, manipulator.GetSHA256Value(appointment).Length);
             Assert.Equal(40, manipulator.GetSHA1ValueGeneric(appointment).Length);
             Assert.Equal(64, manipulator.GetSHA256Value(document).Length);

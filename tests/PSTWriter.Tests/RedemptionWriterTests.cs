@@ -4,6 +4,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
 using PSTWriter;
 using Redemption;
 using TORTEZA.SysMessagingItems;
@@ -132,6 +135,7 @@ namespace PSTWriter.Tests
             var contact = new ContactItem
             {
                 Subject = "Ann Lee", FullName = "Ann Lee", Email1Address = "ann@example.com", CompanyName = "Acme",
+                HomeAddressPostalCode = "12345", HomeAddressPostOfficeBox = "PO Box 9",
                 m_objCustomPropertiesHash = new Hashtable { { "Rank", "7" } },
                 m_objCustomPropertiesDataType = new Dictionary<string, int> { { "Rank", 9 } },
                 Attachments = new AttachmentList
@@ -170,6 +174,7 @@ namespace PSTWriter.Tests
             Assert.Equal(new[] { "Card.msg" }, List(mail, "Attachments").Select(at => Prop(at, "FileName")));
             XElement[] contacts = Items(Pst(), "Export", "Contacts");
             Assert.Equal(new[] { "Ann Lee", "ann@example.com", "Acme", "AQI=" }, Props(contacts[0], "FullName", "Email1Address", "CompanyName", "Picture"));
+            Assert.Equal(new[] { "12345", "PO Box 9" }, Props(contacts[0], "HomeAddressPostalCode", "HomeAddressPostOfficeBox"));
             Assert.Equal(new[] { "Rank", "7" }, Props(List(contacts[0], "UserProperties").Single(), "Name", "Value"));
             Assert.Equal(new[] { "cv.txt" }, List(contacts[0], "Attachments").Select(at => Prop(at, "FileName")));
             Assert.Contains("FN:Bob Ray", Prop(contacts[1], "ImportedText"));
@@ -187,6 +192,26 @@ namespace PSTWriter.Tests
                 Props(Items(Pst(), "Export", "Notes").Single(), "Subject", "Body", "Color", "MessageClass"));
             Assert.Equal(new[] { "Call Ann", "Phone call", "30", "IPM.Activity" },
                 Props(Items(Pst(), "Export", "Journal").Single(), "Subject", "Type", "Duration", "MessageClass"));
+        }
+
+        [Fact]
+        public void AJournalAttachmentThatCannotBeWritten_IsLogged()
+        {
+            var log = new MemoryAppender();
+            BasicConfigurator.Configure(log);
+            try
+            {
+                RedemptionWriter writer = Writer();
+                var journal = new JournalItem { Subject = "Call", Attachments = new AttachmentList { new Attachment { FileName = "no data.txt" } } };
+                Assert.True(writer.AddItem(Folder("Journal", FolderType.Journals), Params(journal)));
+                writer.Release();
+            }
+            finally
+            {
+                LogManager.ResetConfiguration();
+            }
+
+            Assert.Contains(log.GetEvents(), e => e.RenderedMessage.Contains("createJournalItem : While adding attachment") && e.ExceptionObject is ArgumentNullException);
         }
 
         [Theory]

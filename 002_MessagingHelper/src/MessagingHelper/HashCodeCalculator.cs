@@ -372,7 +372,7 @@ namespace TORTEZA.MessagingHelper
                                 {
                                     if (p_objMail.ByteArrHtmlBody != null && p_objMail.ByteArrHtmlBody.Length > 0)
                                     {
-                                        l_MD5Property += System.Text.Encoding.ASCII.GetString(p_objMail.ByteArrHtmlBody);
+                                        l_MD5Property += System.Text.Encoding.UTF8.GetString(p_objMail.ByteArrHtmlBody);
                                     }
                                     else if (!string.IsNullOrEmpty(p_objMail.RTFBody))
                                     {
@@ -1206,7 +1206,7 @@ namespace TORTEZA.MessagingHelper
                                 {
                                     if (p_objMail.ByteArrHtmlBody != null && p_objMail.ByteArrHtmlBody.Length > 0)
                                     {
-                                        l_MD5Property += System.Text.Encoding.ASCII.GetString(p_objMail.ByteArrHtmlBody);
+                                        l_MD5Property += System.Text.Encoding.UTF8.GetString(p_objMail.ByteArrHtmlBody);
                                     }
                                     else if (!string.IsNullOrEmpty(p_objMail.RTFBody))
                                     {
@@ -1309,7 +1309,7 @@ namespace TORTEZA.MessagingHelper
                                 {
                                     if (p_objMail.ByteArrHtmlBody != null && p_objMail.ByteArrHtmlBody.Length > 0)
                                     {
-                                        l_MD5Property += System.Text.Encoding.ASCII.GetString(p_objMail.ByteArrHtmlBody);
+                                        l_MD5Property += System.Text.Encoding.UTF8.GetString(p_objMail.ByteArrHtmlBody);
                                     }
                                     else if (!string.IsNullOrEmpty(p_objMail.RTFBody))
                                     {
@@ -2055,7 +2055,7 @@ namespace TORTEZA.MessagingHelper
                 {
                     // Use input string to calculate MD5 hash 
                     MD5 md5 = MD5.Create();
-                    byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
+                    byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
                     byte[] hash = md5.ComputeHash(inputBytes);
 
                     for (int i = 0; i < hash.Length; i++)
@@ -2084,7 +2084,7 @@ namespace TORTEZA.MessagingHelper
                 if (!string.IsNullOrEmpty(input))
                 {
                     sha1 = SHA1.Create();
-                    inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
+                    inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
                     hash = sha1.ComputeHash(inputBytes);
 
                     for (int i = 0; i < hash.Length; i++)
@@ -2111,7 +2111,7 @@ namespace TORTEZA.MessagingHelper
                 if (!string.IsNullOrEmpty(input))
                 {
                     sha256Hash = SHA256.Create();
-                    inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
+                    inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
                     hash = sha256Hash.ComputeHash(inputBytes);
 
                     for (int i = 0; i < hash.Length; i++)

@@ -61,7 +61,7 @@ namespace TORTEZA.MessagingHelper
                             len = iindx2 - iindx1;
 
                         if (len > 0)
-                            strCharSet = p_strHtmlBody.Substring(iindx1, len);
+                            strCharSet = p_strHtmlBody.Substring(iindx1, len).Trim('"', '\'');
                     }
                 }
                 if (strCharSet.Contains("utf-8") || strCharSet.Contains("unicode") || strCharSet.Trim() == "")

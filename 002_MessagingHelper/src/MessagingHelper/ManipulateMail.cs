@@ -90,16 +90,20 @@ namespace TORTEZA.MessagingHelper
             documentStructure = RtfInterpreterTool.BuildDoc(p_rtfStructure, interpreterLogger, imageConverter);
 
             // creating images might lead to temporary files which should be deleted here
-            foreach (IRtfConvertedImageInfo imageInfo in imageConverter.ConvertedImages)
+            if (imageConverter != null)
             {
-                if (!string.IsNullOrEmpty(imageInfo.FileName) && (File.Exists(imageInfo.FileName)))
+                foreach (IRtfConvertedImageInfo imageInfo in imageConverter.ConvertedImages)
                 {
-                    File.Delete(imageInfo.FileName);
+                    if (!string.IsNullOrEmpty(imageInfo.FileName) && (File.Exists(imageInfo.FileName)))
+                    {
+                        File.Delete(imageInfo.FileName);
+                    }
                 }
             }
         }
-        catch
+        catch (Exception exDoc)
         {
+            this.m_objLogFile.Error(exDoc.Message + "\n" + exDoc.StackTrace);
         }
 
       }

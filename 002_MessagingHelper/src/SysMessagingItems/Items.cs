@@ -335,6 +335,7 @@ namespace TORTEZA.SysMessagingItems
         public string HomeAddressCity { get; set; }
         public string HomeAddressState { get; set; }
         public string HomeAddressPostalCode { get; set; }
+        public string HomeAddressPostOfficeBox { get; set; }
         public string HomeAddressCountry { get; set; }
         public string OtherAddress { get; set; }
         public string OtherAddressStreet { get; set; }

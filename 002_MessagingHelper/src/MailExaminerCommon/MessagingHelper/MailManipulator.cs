@@ -340,7 +340,15 @@ namespace TORTEZA.MessagingHelper
                         oEncoding = Encoding.GetEncoding("utf-8");
                     else
                     {
-                        oEncoding = Encoding.GetEncoding(charSet);
+                        try
+                        {
+                            oEncoding = Encoding.GetEncoding(charSet);
+                        }
+                        catch (ArgumentException)//charset unknown to the runtime: read it as utf-8
+                        {
+                            oEncoding = Encoding.GetEncoding("utf-8");
+                            charSet = "utf-8";
+                        }
                         email.Charset = charSet;
                     }
                         
@@ -406,7 +414,7 @@ namespace TORTEZA.MessagingHelper
                                     continue;
                                 }
 
-                                extension = att.Extension;
+                                extension = string.IsNullOrEmpty(att.Extension) ? att.Extension : removeInvalidChar(att.Extension);
 
                                 try //Code added to remove any any extension & adding the original extension to remove the unwanted extensions added dynamically
                                 {

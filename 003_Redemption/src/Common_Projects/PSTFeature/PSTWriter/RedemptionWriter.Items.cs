@@ -934,8 +934,9 @@ namespace PSTWriter
                         }
                         attach = null;
                     }
-                    catch
+                    catch (Exception ex1)
                     {
+                        m_objLogFile.LogError(CLASS_NAME, m_strProcessName, "While adding attachment :: ", ex1);
                     }
                     finally
                     {

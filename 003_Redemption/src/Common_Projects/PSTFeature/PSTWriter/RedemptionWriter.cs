@@ -1017,7 +1017,7 @@ namespace PSTWriter
                 f_objRDOContact.HomeAddressCity = f_contactItem.HomeAddressCity;
                 f_objRDOContact.HomeAddressCountry = f_contactItem.HomeAddressCountry;
                 f_objRDOContact.HomeAddressPostalCode = f_contactItem.HomeAddressPostalCode;
-                f_objRDOContact.HomeAddressPostOfficeBox = f_contactItem.HomeAddressPostalCode;
+                f_objRDOContact.HomeAddressPostOfficeBox = f_contactItem.HomeAddressPostOfficeBox;
                 f_objRDOContact.HomeAddressState = f_contactItem.HomeAddressState;
                 f_objRDOContact.HomeAddressStreet = f_contactItem.HomeAddressStreet;
                 f_objRDOContact.HomeFaxNumber = f_contactItem.HomeFaxNumber;
@@ -1136,7 +1136,7 @@ namespace PSTWriter
                     {
                         f_objRDOContact["http://schemas.microsoft.com/mapi/id/{00062008-0000-0000-C000-000000000046}/850F0102"] = f_contactItem.CustomFormDiscription;
                         f_objRDOContact["http://schemas.microsoft.com/mapi/id/{00062008-0000-0000-C000-000000000046}/85420003"] = 0x03000000;
-                        f_objRDOContact[" http://schemas.microsoft.com/mapi/id/{00062008-0000-0000-C000-000000000046}/85130102"] = f_contactItem.PageDirective;
+                        f_objRDOContact["http://schemas.microsoft.com/mapi/id/{00062008-0000-0000-C000-000000000046}/85130102"] = f_contactItem.PageDirective;
 
                         RDOUserProperty oProp = null;
                         /*create a slot into the Redemption store*/
@@ -3175,7 +3175,7 @@ namespace PSTWriter
         {
             // Use input string to calculate MD5 hash
             System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
-            byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
+            byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
             byte[] hashBytes = md5.ComputeHash(inputBytes);
 
             // Convert the byte array to hexadecimal string

@@ -101,7 +101,15 @@ namespace TORTEZA.MessagingHelper
                             enc = Encoding.GetEncoding("utf-8");
                         else
                         {
-                            enc = Encoding.GetEncoding(sCharSet);
+                            try
+                            {
+                                enc = Encoding.GetEncoding(sCharSet);
+                            }
+                            catch (ArgumentException)//charset unknown to the runtime: read it as utf-8
+                            {
+                                enc = Encoding.GetEncoding("utf-8");
+                                sCharSet = "utf-8";
+                            }
                             newMsgItem.BodyEncoding = enc;
                         }
 
@@ -133,7 +141,7 @@ namespace TORTEZA.MessagingHelper
                         {
                             if (atItem == null)
                                 continue;
-                            strExtension = atItem.Extension;
+                            strExtension = string.IsNullOrEmpty(atItem.Extension) ? atItem.Extension : removeInvalidChar(atItem.Extension);
 
                             try
                             {
