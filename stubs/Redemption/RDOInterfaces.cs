@@ -1,5 +1,5 @@
 // Stands in for the Redemption (Dimastr's Outlook/MAPI COM library) interfaces that RedemptionWriter and the project's
-// own interface files (003_Redemption/src/Redemption/*.cs, PSTWriter/Redemption.cs, PSTWriter/Interop/ReMapiApi.cs) use
+// own interface files (003_Redemption/src/Redemption/*.cs, PSTWriter/Redemption.cs) use
 // and that no project file declares. Only the members the writer calls. The objects behind them come from
 // MapiObject.cs (a property bag behind a transparent proxy) and RDOSessionClass.cs (session, PST store, address book).
 using System;
