@@ -131,13 +131,13 @@ namespace TORTEZA.MessagingHelper
                 try
                 {
                     //Adding attachments to mail item
-                    if (((TORTEZA.SysMessagingItems.GenericMessageItem)p_emailItem).Attachments != null && ((TORTEZA.SysMessagingItems.GenericMessageItem)p_emailItem).Attachments.Count > 0)
+                    if (p_emailItem.Attachments != null && p_emailItem.Attachments.Count > 0)
                     {
                         string strExtension = string.Empty;
                         string strFileName = string.Empty;
                         bool bEmbeddedMsgConversionRet = false;
 
-                        foreach (TORTEZA.SysMessagingItems.Attachment atItem in ((TORTEZA.SysMessagingItems.GenericMessageItem)p_emailItem).Attachments)
+                        foreach (TORTEZA.SysMessagingItems.Attachment atItem in p_emailItem.Attachments)
                         {
                             if (atItem == null)
                                 continue;
@@ -510,11 +510,11 @@ namespace TORTEZA.MessagingHelper
                         {
                             if (p_emailItem.BCC.Contains("@") && !p_emailItem.BCC.Contains("CN=")) //email
                             {
-                                newMsgItem.Bcc.Add(new Aspose.Email.MailAddress(p_emailItem.BCC.ToString()));
+                                newMsgItem.Bcc.Add(new Aspose.Email.MailAddress(p_emailItem.BCC));
                             }
                             else
                             {
-                                newMsgItem.Bcc.Add(new Aspose.Email.MailAddress(p_emailItem.BCC.ToString(), true));
+                                newMsgItem.Bcc.Add(new Aspose.Email.MailAddress(p_emailItem.BCC, true));
                             }
                         }
                         aemaMailBcc = null;
@@ -587,11 +587,11 @@ namespace TORTEZA.MessagingHelper
                         {
                             if (p_emailItem.CC.Contains("@") && !p_emailItem.CC.Contains("CN=")) //email
                             {
-                                newMsgItem.CC.Add(new Aspose.Email.MailAddress(p_emailItem.CC.ToString()));
+                                newMsgItem.CC.Add(new Aspose.Email.MailAddress(p_emailItem.CC));
                             }
                             else
                             {
-                                newMsgItem.CC.Add(new Aspose.Email.MailAddress(p_emailItem.CC.ToString(), true));
+                                newMsgItem.CC.Add(new Aspose.Email.MailAddress(p_emailItem.CC, true));
                             }
 
                         }
@@ -666,11 +666,11 @@ namespace TORTEZA.MessagingHelper
                         {
                             if (p_emailItem.To.Contains("@") && !p_emailItem.To.Contains("CN=")) //email
                             {
-                                newMsgItem.To.Add(new Aspose.Email.MailAddress(p_emailItem.To.ToString()));
+                                newMsgItem.To.Add(new Aspose.Email.MailAddress(p_emailItem.To));
                             }
                             else
                             {
-                                newMsgItem.To.Add(new Aspose.Email.MailAddress(p_emailItem.To.ToString(), true));
+                                newMsgItem.To.Add(new Aspose.Email.MailAddress(p_emailItem.To, true));
                             }
                         }
                         aemaMailTo = null;

@@ -667,7 +667,7 @@ namespace TORTEZA.MessagingHelper
                     {
                         if (p_emailItem.BCC.Contains(","))
                         {
-                            string[] sSplit = p_emailItem.BCC.ToString().Split(new char[] { ',' });
+                            string[] sSplit = p_emailItem.BCC.Split(new char[] { ',' });
                             for (int i = 0; i < sSplit.Length; i++)
                             {
                                 string Str = sSplit[i];
@@ -680,7 +680,7 @@ namespace TORTEZA.MessagingHelper
                         }
                         else if (p_emailItem.BCC.Contains(";"))
                         {
-                            string[] sSplit = p_emailItem.BCC.ToString().Split(new char[] { ';' });
+                            string[] sSplit = p_emailItem.BCC.Split(new char[] { ';' });
                             for (int i = 0; i < sSplit.Length; i++)
                             {
                                 string Str = sSplit[i];
@@ -707,7 +707,7 @@ namespace TORTEZA.MessagingHelper
                     {
                         if (p_emailItem.CC.Contains(","))
                         {
-                            string[] sSplit = p_emailItem.CC.ToString().Split(new char[] { ',' });
+                            string[] sSplit = p_emailItem.CC.Split(new char[] { ',' });
                             for (int i = 0; i < sSplit.Length; i++)
                             {
                                 string Str = sSplit[i];
@@ -720,7 +720,7 @@ namespace TORTEZA.MessagingHelper
                         }
                         else if (p_emailItem.CC.Contains(";"))
                         {
-                            string[] sSplit = p_emailItem.CC.ToString().Split(new char[] { ';' });
+                            string[] sSplit = p_emailItem.CC.Split(new char[] { ';' });
                             for (int i = 0; i < sSplit.Length; i++)
                             {
                                 string Str = sSplit[i];
@@ -746,7 +746,7 @@ namespace TORTEZA.MessagingHelper
                     {
                         if (p_emailItem.To.Contains(","))
                         {
-                            string[] sSplit = p_emailItem.To.ToString().Split(new char[] { ',' });
+                            string[] sSplit = p_emailItem.To.Split(new char[] { ',' });
                             for (int i = 0; i < sSplit.Length; i++)
                             {
                                 string Str = sSplit[i];
@@ -759,7 +759,7 @@ namespace TORTEZA.MessagingHelper
                         }
                         else if (p_emailItem.To.Contains(";"))
                         {
-                            string[] sSplit = p_emailItem.To.ToString().Split(new char[] { ';' });
+                            string[] sSplit = p_emailItem.To.Split(new char[] { ';' });
                             for (int i = 0; i < sSplit.Length; i++)
                             {
                                 string Str = sSplit[i];

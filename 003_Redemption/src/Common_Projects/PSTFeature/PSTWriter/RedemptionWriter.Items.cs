@@ -372,7 +372,7 @@ namespace PSTWriter
                 {
                     try
                     {
-                        Attachment attach = (Attachment)task.Attachments[f];
+                        Attachment attach = task.Attachments[f];
                         if (!(null == attach))
                         {
                             if (attach.IsEmbeded == false || attach.IsOLEObject == true)
@@ -732,7 +732,7 @@ namespace PSTWriter
             {
                 for (int f = 0; (f < noteItem.Attachments.Count); f++)
                 {
-                    Attachment attach = (Attachment)noteItem.Attachments[f];
+                    Attachment attach = noteItem.Attachments[f];
                     if ((attach != null) && (attach.IsEmbeded == false))
                     {
                         string attachFileName = m_strTempFolderPath;
@@ -892,7 +892,7 @@ namespace PSTWriter
                 {
                     try
                     {
-                        Attachment attach = (Attachment)journalItem.Attachments[f];
+                        Attachment attach = journalItem.Attachments[f];
                         if (!(null == attach))
                         {
                             if (attach.IsEmbeded == false || attach.IsOLEObject == true)

@@ -84,7 +84,7 @@ namespace PSTWriter
                         }
                         m_RDOSessionForDest = new Redemption.RDOSession();
 
-                        m_RDOPstStoreDest = (RDOPstStore)m_RDOSessionForDest.LogonPstStore(p_fileName, (int)rdoStoreType.olStoreUnicode);
+                        m_RDOPstStoreDest = m_RDOSessionForDest.LogonPstStore(p_fileName, (int)rdoStoreType.olStoreUnicode);
                         m_RDOFolderDest = m_RDOPstStoreDest.IPMRootFolder;
 
                         if (m_RDOSessionForDest == null)
@@ -119,7 +119,7 @@ namespace PSTWriter
                             storeName = storeName.Remove(storeName.IndexOf(".pst"), 4);
                         if (p_FileFormat == 0)
                             p_FileFormat = (int)rdoStoreType.olStoreUnicode;
-                        m_RDOPstStoreDest = (RDOPstStore)m_RDOSessionForDest.LogonPstStore(newPath, p_FileFormat, storeName);
+                        m_RDOPstStoreDest = m_RDOSessionForDest.LogonPstStore(newPath, p_FileFormat, storeName);
                         m_RDOPstStoreDest.ValidateIPMTree();
                         m_RDOFolderDest = m_RDOPstStoreDest.IPMRootFolder;
                     }
@@ -518,7 +518,7 @@ namespace PSTWriter
                 if (null == p_objFolder)
                     return false;
                 if (!string.IsNullOrEmpty(p_objFolder.m_folderPath))
-                    m_strFolderPath = p_objFolder.m_folderPath.ToString();
+                    m_strFolderPath = p_objFolder.m_folderPath;
 
                 /* START: Code for solving file locking issue */
                 if (!string.IsNullOrEmpty(p_objParams.TempStorageFolderPath))
@@ -990,7 +990,7 @@ namespace PSTWriter
                     f_objRDOContact.ExpiryTime = f_contactItem.ExpiryTime;
                 f_objRDOContact.FileAs = f_contactItem.FileAs;
                 if (f_contactItem.FileUnderId > 0 && f_contactItem.FileUnderId < 6)
-                    f_objRDOContact.FileUnderId = (rdoFileUnderId)(int)f_contactItem.FileUnderId;
+                    f_objRDOContact.FileUnderId = (rdoFileUnderId)f_contactItem.FileUnderId;
                 f_objRDOContact.FirstName = f_contactItem.FirstName;
                 if (f_contactItem.FlagDueBy != DateTime.MinValue && f_contactItem.FlagDueBy != DateTime.MaxValue)
                     f_objRDOContact.FlagDueBy = f_contactItem.FlagDueBy;
@@ -1216,7 +1216,7 @@ namespace PSTWriter
                     {
                         try
                         {
-                            Attachment attach = (Attachment)f_contactItem.Attachments[f];
+                            Attachment attach = f_contactItem.Attachments[f];
                             if (!(null == attach))
                             {
                                 if (attach.IsEmbeded == false || attach.IsOLEObject == true)
@@ -1321,10 +1321,10 @@ namespace PSTWriter
                 {
                     try
                     {
-                        Attachment iAttach = (Attachment)p_objMail.Attachments[k];
+                        Attachment iAttach = p_objMail.Attachments[k];
                         if ((iAttach != null) && iAttach.IsEmbeded)
                         {
-                            GenericMessageItem gmItemTAt = iAttach.EmbeddedMessage as GenericMessageItem;
+                            GenericMessageItem gmItemTAt = iAttach.EmbeddedMessage;
                             if (null != gmItemTAt)
                             {
                                 isItemPresent = true;
@@ -2350,13 +2350,13 @@ namespace PSTWriter
                         break;
                 }
 
-                string mime = ((object)attach.EmbeddedMessage).GetType().ToString().ToLower();
+                string mime = attach.EmbeddedMessage.GetType().ToString().ToLower();
                 rdoItems = fRDOFolder.Items;
                 bool isMsgSaved = false;
                 switch (mime)
                 {
                     case "torteza.sysmessagingitems.mail":
-                        fRDOMail = (RDOMail)rdoItems.Add(rdoItemType.olMailItem);
+                        fRDOMail = rdoItems.Add(rdoItemType.olMailItem);
                         EmbededMail = (Mail)attach.EmbeddedMessage;
                         EmbededMail.UnRead = false;
                         EmailItemToRDOMail(EmbededMail, ref fRDOMail, false);
@@ -2517,7 +2517,7 @@ namespace PSTWriter
                 {
                     try
                     {
-                        Attachment iAttach = (Attachment)p_objMail.Attachments[k];
+                        Attachment iAttach = p_objMail.Attachments[k];
                         if ((iAttach != null) && iAttach.IsOLEObject)
                         {
                             isItemPresent = true;
@@ -2585,12 +2585,12 @@ namespace PSTWriter
                         tempPath = p_tmpEmlPath;
                         folder = CreateFolderIfNotPresent(p_folderName);
                         hashItems = folder.Items;
-                        hashResultFolder = (RDOMail)hashItems.Add(rdoItemType.olMailItem);
+                        hashResultFolder = hashItems.Add(rdoItemType.olMailItem);
                         try
                         {
                             if (p_avoidDuplicates)
                             {
-                                mailItem = (RDOMail)folder.Items.Add(rdoItemType.olMailItem);
+                                mailItem = folder.Items.Add(rdoItemType.olMailItem);
                                 //Load the mail item from eml file
 
                                 if (null != mailItem)
@@ -2731,15 +2731,15 @@ namespace PSTWriter
                                             {
                                                 try
                                                 {
-                                                    Attachment iAttach = (Attachment)p_sysEmail.Attachments[k];
+                                                    Attachment iAttach = p_sysEmail.Attachments[k];
                                                     if (null != iAttach)
                                                     {
                                                         if (iAttach.IsEmbeded && null != iAttach.EmbeddedMessage)
                                                         {
-                                                            GenericMessageItem source = (GenericMessageItem)iAttach.EmbeddedMessage;
+                                                            GenericMessageItem source = iAttach.EmbeddedMessage;
                                                             RDOAttachment rdoAttach = null;
                                                             object EmbededObj = hashResultFolder;
-                                                            switch (((object)source).GetType().ToString().ToLower())
+                                                            switch (source.GetType().ToString().ToLower())
                                                             {
                                                                 case "torteza.sysmessagingitems.contactitem":
                                                                     MapToRDOEmbeddedAttachmentObject("torteza.sysmessagingitems.mail", ref EmbededObj, ref rdoAttach, iAttach);
@@ -2941,7 +2941,7 @@ namespace PSTWriter
             const string m_strProcessName = "createMailItem";
             try
             {
-                RDOMail mailItem = (RDOMail)p_objDestFolder.Items.Add(p_objDestFolder.DefaultItemType);
+                RDOMail mailItem = p_objDestFolder.Items.Add(p_objDestFolder.DefaultItemType);
                 mailItem.SentOn = p_objSysEmail.SentOn;
                 mailItem.ReceivedTime = mailItem.SentOn;
                 mailItem.ReceivedByName = p_objSysEmail.ReceivedByName;
@@ -2950,7 +2950,7 @@ namespace PSTWriter
                 mailItem.CC = p_objSysEmail.CC;
                 mailItem.BCC = p_objSysEmail.BCC;
                 mailItem.Subject = p_objSysEmail.Subject;
-                mailItem.DeleteAfterSubmit = Convert.ToBoolean(p_objSysEmail.IsDeleted);
+                mailItem.DeleteAfterSubmit = p_objSysEmail.IsDeleted;
                 mailItem.FlagStatus = p_objSysEmail.FlagStatus;
                 mailItem.Importance = Convert.ToInt16(p_objSysEmail.Importance);
                 mailItem.ReadReceiptRequested = p_objSysEmail.ReadReceiptRequested;
@@ -2997,9 +2997,9 @@ namespace PSTWriter
                         mailItem.Body = p_objSysEmail.Body;
                         break;
                 }
-                if (((Mail)p_objSysEmail).Attachments.Count > 0)
+                if (p_objSysEmail.Attachments.Count > 0)
                 {
-                    ArrayList attachmentList = ((Mail)p_objSysEmail).Attachments;
+                    ArrayList attachmentList = p_objSysEmail.Attachments;
 
                     foreach (string attachmentPath in attachmentList)
                     {
@@ -3063,7 +3063,7 @@ namespace PSTWriter
                 storeName = Path.GetFileNameWithoutExtension(f_fileName);
 
                 m_RDOPstStoreDest =
-                (RDOPstStore)m_RDOSessionForDest.LogonPstStore(f_fileName,
+                m_RDOSessionForDest.LogonPstStore(f_fileName,
                  (int)rdoStoreType.olStoreDefault, storeName);
 
                 m_RDOFolderDest = m_RDOPstStoreDest.IPMRootFolder;
