@@ -38,15 +38,13 @@ namespace TORTEZA.MessagingHelper
                     newMsgItem.MessageId = null;
                 if (p_emailItem.SentOn != DateTime.MinValue)
                 {
-                    DateTime sentOn = DateTime.SpecifyKind(p_emailItem.SentOn, DateTimeKind.Local);
-                    newMsgItem.Date = sentOn;
+                    newMsgItem.Date = DateTime.SpecifyKind(p_emailItem.SentOn, DateTimeKind.Local);
                 }
                 else
                 {
                     if (p_emailItem.ReceivedDateTime != DateTime.MinValue)
                     {
-                        DateTime receivedDateTime = DateTime.SpecifyKind(p_emailItem.ReceivedDateTime, DateTimeKind.Local);
-                        newMsgItem.Date = receivedDateTime;
+                        newMsgItem.Date = DateTime.SpecifyKind(p_emailItem.ReceivedDateTime, DateTimeKind.Local);
                     }
                 }
 
@@ -192,9 +190,8 @@ namespace TORTEZA.MessagingHelper
                                             strFileName = atItem.FileNameLong.Substring(0, atItem.FileNameLong.LastIndexOf('.'));
 
                                     }
-                                    catch (Exception ex2)
+                                    catch (Exception)
                                     {
-                                        Exception exErr2 = ex2;
                                     }
                                 }
 
@@ -467,18 +464,16 @@ namespace TORTEZA.MessagingHelper
                             }
                             if (sArrTemp != null && sArrTemp.Length > 0)
                             {
-                                foreach (var variable in sArrTemp)
+                                foreach (string arrSegment in sArrTemp)
                                 {
-                                    string arrSegment = variable;
                                     if (!string.IsNullOrEmpty(arrSegment.Trim()))
                                     {
                                         sLstTemp.Add(arrSegment);
                                     }
                                 }
                             }
-                            foreach (var varible in sLstTemp)
+                            foreach (string arrSegment in sLstTemp)
                             {
-                                string arrSegment = varible;
                                 if (!string.IsNullOrEmpty(arrSegment))
                                 {
                                     if (arrSegment.Contains("@")) //email
@@ -545,18 +540,16 @@ namespace TORTEZA.MessagingHelper
                             }
                             if (sArrTemp != null && sArrTemp.Length > 0)
                             {
-                                foreach (var variable in sArrTemp)
+                                foreach (string arrSegment in sArrTemp)
                                 {
-                                    string arrSegment = variable;
                                     if (!string.IsNullOrEmpty(arrSegment.Trim()))
                                     {
                                         sLstTemp.Add(arrSegment);
                                     }
                                 }
                             }
-                            foreach (var variable in sLstTemp)
+                            foreach (string arrSegment in sLstTemp)
                             {
-                                string arrSegment = variable;
                                 if (!string.IsNullOrEmpty(arrSegment))
                                 {
                                     if (arrSegment.Contains("@")) //email
@@ -624,18 +617,16 @@ namespace TORTEZA.MessagingHelper
                             }
                             if (sArrTemp != null && sArrTemp.Length > 0)
                             {
-                                foreach (var variable in sArrTemp)
+                                foreach (string arrSegment in sArrTemp)
                                 {
-                                    string arrSegment = variable;
                                     if (!string.IsNullOrEmpty(arrSegment.Trim()))
                                     {
                                         sLstTemp.Add(arrSegment);
                                     }
                                 }
                             }
-                            foreach (var variable in sLstTemp)
+                            foreach (string arrSegment in sLstTemp)
                             {
-                                string arrSegment = variable;
                                 if (!string.IsNullOrEmpty(arrSegment))
                                 {
                                     if (arrSegment.Contains("@")) //email
@@ -861,15 +852,11 @@ namespace TORTEZA.MessagingHelper
                     }
                     if (p_emailItem.CreationTime != DateTime.MinValue && p_emailItem.CreationTime != DateTime.MaxValue)
                     {
-                        Aspose.Email.Mapi.MapiProperty temp1 = new Aspose.Email.Mapi.MapiProperty(Aspose.Email.Mapi.MapiPropertyTag.PR_CREATION_TIME, convertDateTime(p_emailItem.CreationTime));
-                        msg.SetProperty(temp1);
-                        temp1 = null;
+                        msg.SetProperty(new Aspose.Email.Mapi.MapiProperty(Aspose.Email.Mapi.MapiPropertyTag.PR_CREATION_TIME, convertDateTime(p_emailItem.CreationTime)));
                     }
                     if (p_emailItem.LastModificationTime != DateTime.MinValue && p_emailItem.LastModificationTime != DateTime.MaxValue)
                     {
-                        Aspose.Email.Mapi.MapiProperty temp2 = new Aspose.Email.Mapi.MapiProperty(Aspose.Email.Mapi.MapiPropertyTag.PR_LAST_MODIFICATION_TIME, convertDateTime(p_emailItem.LastModificationTime));
-                        msg.SetProperty(temp2);
-                        temp2 = null;
+                        msg.SetProperty(new Aspose.Email.Mapi.MapiProperty(Aspose.Email.Mapi.MapiPropertyTag.PR_LAST_MODIFICATION_TIME, convertDateTime(p_emailItem.LastModificationTime)));
                     }
                 }
                 catch (Exception ex)

@@ -394,7 +394,6 @@ namespace TORTEZA.MessagingHelper
     {
       string strDayOfWeek = "";
       string[] arrWeedays;
-      string day;
       string[] arrday;
       try
       {
@@ -405,9 +404,8 @@ namespace TORTEZA.MessagingHelper
         else
         {
           arrWeedays = p_WeekDays.Split(';');
-          foreach (string arrWeedays_loopVariable in arrWeedays)
+          foreach (string day in arrWeedays)
           {
-            day = arrWeedays_loopVariable;
             arrday = day.Split('.');
             switch (arrday[1])
             {
@@ -507,11 +505,9 @@ namespace TORTEZA.MessagingHelper
       try
       {
         p_weekDays = p_weekDays.Trim();
-          string sTemp;
       strWeekDays = p_weekDays.Split(';');
-      foreach (string day_loopVariable in strWeekDays)
+      foreach (string sTemp in strWeekDays)
       {
-        sTemp = day_loopVariable;
         if (sTemp.Equals("0"))
         {
           strReturn += "Sunday";

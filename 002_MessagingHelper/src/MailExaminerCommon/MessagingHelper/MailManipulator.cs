@@ -281,15 +281,13 @@ namespace TORTEZA.MessagingHelper
                 string priority = "X-Priority";
                 if (p_emailItem.SentOn != DateTime.MinValue)
                 {
-                    DateTime localTime_SentOn = DateTime.SpecifyKind(p_emailItem.SentOn, DateTimeKind.Local);
-                    email.LocalDate = localTime_SentOn;
+                    email.LocalDate = DateTime.SpecifyKind(p_emailItem.SentOn, DateTimeKind.Local);
                 }
                 else
                 {
                     if (p_emailItem.ReceivedDateTime != DateTime.MinValue)
                     {
-                        DateTime localTime_SentOn = DateTime.SpecifyKind(p_emailItem.ReceivedDateTime, DateTimeKind.Local);
-                        email.LocalDate = localTime_SentOn;
+                        email.LocalDate = DateTime.SpecifyKind(p_emailItem.ReceivedDateTime, DateTimeKind.Local);
                     }
                 }
 
@@ -363,7 +361,6 @@ namespace TORTEZA.MessagingHelper
                 {
                     try
                     {
-                        ProgramSettings ProgSetting = new ProgramSettings();
                         MapiMessage acMapiMsg = new MapiMessage();
                         acMapiMsg.SetBodyContent(p_emailItem.RTFBody, BodyContentType.Rtf);
                         p_emailItem.HTMLBody = acMapiMsg.BodyHtml;
