@@ -148,7 +148,6 @@ namespace TORTEZA.MessagingHelper
         {
             int bytesRead = 0;
             int bytesReadLast = 0;
-            int l_Count = 0;
             MD5 md5Obj = null;
             SHA1 shaObj = null;//1 for SHA1
             SHA256 sha256Obj = null;//2 for SHA256
@@ -175,7 +174,6 @@ namespace TORTEZA.MessagingHelper
 
                 Stream inputStream = new FileStream(pPath, FileMode.Open, FileAccess.Read, FileShare.Read);
                 bytesRead = inputStream.Read(dataBuffer, 0, dataBuffer.Length);
-                l_Count = l_Count + bytesRead;
                 bytesReadLast += bytesRead;
 
                 do
@@ -185,7 +183,6 @@ namespace TORTEZA.MessagingHelper
 
                     dataBuffer = new byte[ChunkSize];//Allocate memory of chunk size
                     bytesReadLast = inputStream.Read(dataBuffer, 0, dataBuffer.Length);
-                    l_Count = l_Count + bytesReadLast;
 
                     //this is for the last read
                     if (bytesReadLast == 0)
@@ -254,7 +251,6 @@ namespace TORTEZA.MessagingHelper
         {
             int bytesRead = 0;
             int bytesReadLast = 0;
-            int l_Count = 0;
             MD5 md5Obj = null;
             SHA1 shaObj = null;//1 for SHA1
             SHA256 sha256Obj = null;//2 for SHA256
@@ -270,7 +266,6 @@ namespace TORTEZA.MessagingHelper
                 dataBuffer = new byte[ChunkSize];//Allocate memory of chunk size
                 Stream inputStream = new FileStream(pPath, FileMode.Open, FileAccess.Read, FileShare.Read);
                 bytesRead = inputStream.Read(dataBuffer, 0, dataBuffer.Length);
-                l_Count = l_Count + bytesRead;
                 bytesReadLast += bytesRead;
 
                 do
@@ -280,7 +275,6 @@ namespace TORTEZA.MessagingHelper
 
                     dataBuffer = new byte[ChunkSize];//Allocate memory of chunk size
                     bytesReadLast = inputStream.Read(dataBuffer, 0, dataBuffer.Length);
-                    l_Count = l_Count + bytesReadLast;
 
                     //this is for the last read
                     if (bytesReadLast == 0)
@@ -331,10 +325,7 @@ namespace TORTEZA.MessagingHelper
         internal string getMailHashCode(Mail p_objMail, List<string> MD5PropertyList)
         {
             string l_MD5Property = null;
-            string l_strSubject = string.Empty;
-            string l_ReceivedDate = string.Empty;
             string attachmentsFilename = string.Empty;
-            string l_strMailDuplication = string.Empty;
 
             try
             {
@@ -419,10 +410,7 @@ namespace TORTEZA.MessagingHelper
             {
                 m_objLogFile.LogError(CLASS_NAME, "getMailHashCode in main", ex);
             }
-            l_strSubject = null;
-            l_ReceivedDate = null;
             attachmentsFilename = null;
-            l_strMailDuplication = null;
 
             return l_MD5Property;
         }
@@ -430,10 +418,7 @@ namespace TORTEZA.MessagingHelper
         internal string GetCalendarHashCode(AppointmentItem p_objAppointmentItem, List<string> MD5PropertyList)
         {
             string l_MD5Property = null;
-            string l_strSubject = string.Empty;
-            string l_ReceivedDate = string.Empty;
             string attachmentsFilename = string.Empty;
-            string l_strMailDuplication = string.Empty;
 
             try
             {
@@ -509,10 +494,7 @@ namespace TORTEZA.MessagingHelper
             {
                 m_objLogFile.LogError(CLASS_NAME, "getCalendarHashCode in main", ex);
             }
-            l_strSubject = null;
-            l_ReceivedDate = null;
             attachmentsFilename = null;
-            l_strMailDuplication = null;
 
             return l_MD5Property;
         }
@@ -522,10 +504,7 @@ namespace TORTEZA.MessagingHelper
         internal string GetCalendarSHA1HashCode(AppointmentItem p_objAppointmentItem, List<string> MD5PropertyList)
         {
             string l_MD5Property = null;
-            string l_strSubject = string.Empty;
-            string l_ReceivedDate = string.Empty;
             string attachmentsFilename = string.Empty;
-            string l_strMailDuplication = string.Empty;
 
             try
             {
@@ -601,10 +580,7 @@ namespace TORTEZA.MessagingHelper
             {
                 m_objLogFile.LogError(CLASS_NAME, "getCalendarHashCode in main", ex);
             }
-            l_strSubject = null;
-            l_ReceivedDate = null;
             attachmentsFilename = null;
-            l_strMailDuplication = null;
 
             return l_MD5Property;
         }
@@ -613,10 +589,7 @@ namespace TORTEZA.MessagingHelper
         internal string GetCalendarSHA256HashCode(AppointmentItem p_objAppointmentItem, List<string> MD5PropertyList)
         {
             string l_MD5Property = null;
-            string l_strSubject = string.Empty;
-            string l_ReceivedDate = string.Empty;
             string attachmentsFilename = string.Empty;
-            string l_strMailDuplication = string.Empty;
 
             try
             {
@@ -692,10 +665,7 @@ namespace TORTEZA.MessagingHelper
             {
                 m_objLogFile.LogError(CLASS_NAME, "getCalendarHash256Code in main", ex);
             }
-            l_strSubject = null;
-            l_ReceivedDate = null;
             attachmentsFilename = null;
-            l_strMailDuplication = null;
 
             return l_MD5Property;
         }
@@ -785,7 +755,6 @@ namespace TORTEZA.MessagingHelper
                 //For Date
 
 
-                DateTime pdtMessageReceiveDateTime = p_objMail.ReceivedDateTime;
                 l_ReceivedDate = p_objMail.ReceivedDateTime.ToString();
                 l_ReceivedDate = createDateTime(p_objMail.ReceivedDateTime.Day, p_objMail.ReceivedDateTime.Month, p_objMail.ReceivedDateTime.Second, p_objMail.ReceivedDateTime.Minute, p_objMail.ReceivedDateTime.Hour, p_objMail.ReceivedDateTime.Year);
 
@@ -867,12 +836,10 @@ namespace TORTEZA.MessagingHelper
                 }
 
                 //For StartDate
-                DateTime l_dtStart = p_objAppintmentItem.Start;
                 l_StartDate = p_objAppintmentItem.Start.ToString();
                 l_StartDate = createDateTime(p_objAppintmentItem.Start.Day, p_objAppintmentItem.Start.Month, p_objAppintmentItem.Start.Second, p_objAppintmentItem.Start.Minute, p_objAppintmentItem.Start.Hour, p_objAppintmentItem.Start.Year);
 
                 //For EndDate
-                DateTime l_dtEnd = p_objAppintmentItem.End;
                 l_EndDate = p_objAppintmentItem.End.ToString();
                 l_EndDate = createDateTime(p_objAppintmentItem.End.Day, p_objAppintmentItem.End.Month, p_objAppintmentItem.End.Second, p_objAppintmentItem.End.Minute, p_objAppintmentItem.End.Hour, p_objAppintmentItem.End.Year);
 
@@ -968,21 +935,18 @@ namespace TORTEZA.MessagingHelper
 
                 //For CreationDate
 
-                DateTime pdtCreationTime = p_objMetaDataProperties.CreationDate;
                 l_CreationTime = p_objMetaDataProperties.CreationDate.ToString();
                 l_CreationTime = createDateTime(p_objMetaDataProperties.CreationDate.Day, p_objMetaDataProperties.CreationDate.Month, p_objMetaDataProperties.CreationDate.Second, p_objMetaDataProperties.CreationDate.Minute,
                     p_objMetaDataProperties.CreationDate.Hour, p_objMetaDataProperties.CreationDate.Year);
 
                 //For ModificationTime
 
-                DateTime pdtModificationTime = p_objMetaDataProperties.LastModifiedDate;
                 l_ModificationTime = p_objMetaDataProperties.LastModifiedDate.ToString();
                 l_ModificationTime = createDateTime(p_objMetaDataProperties.LastModifiedDate.Day, p_objMetaDataProperties.LastModifiedDate.Month, p_objMetaDataProperties.LastModifiedDate.Second, p_objMetaDataProperties.LastModifiedDate.Minute, p_objMetaDataProperties.LastModifiedDate.Hour, p_objMetaDataProperties.LastModifiedDate.Year);
 
 
                 //For Last Access
 
-                DateTime pdtLastAccessTime = p_objMetaDataProperties.LastAccessTimeDate;
                 l_LastAccessTime = p_objMetaDataProperties.LastAccessTimeDate.ToString();
                 l_LastAccessTime = createDateTime(p_objMetaDataProperties.LastAccessTimeDate.Day, p_objMetaDataProperties.LastAccessTimeDate.Month, p_objMetaDataProperties.LastAccessTimeDate.Second, p_objMetaDataProperties.LastAccessTimeDate.Minute, p_objMetaDataProperties.LastAccessTimeDate.Hour, p_objMetaDataProperties.LastAccessTimeDate.Year);
 
@@ -1031,12 +995,10 @@ namespace TORTEZA.MessagingHelper
                 }
 
                 //For StartDate
-                DateTime l_dtStart = p_objAppintmentItem.Start;
                 l_StartDate = p_objAppintmentItem.Start.ToString();
                 l_StartDate = createDateTime(p_objAppintmentItem.Start.Day, p_objAppintmentItem.Start.Month, p_objAppintmentItem.Start.Second, p_objAppintmentItem.Start.Minute, p_objAppintmentItem.Start.Hour, p_objAppintmentItem.Start.Year);
 
                 //For EndDate
-                DateTime l_dtEnd = p_objAppintmentItem.End;
                 l_EndDate = p_objAppintmentItem.End.ToString();
                 l_EndDate = createDateTime(p_objAppintmentItem.End.Day, p_objAppintmentItem.End.Month, p_objAppintmentItem.End.Second, p_objAppintmentItem.End.Minute, p_objAppintmentItem.End.Hour, p_objAppintmentItem.End.Year);
 
@@ -1112,12 +1074,10 @@ namespace TORTEZA.MessagingHelper
                 }
 
                 //For StartDate
-                DateTime l_dtStart = p_objAppintmentItem.Start;
                 l_StartDate = p_objAppintmentItem.Start.ToString();
                 l_StartDate = createDateTime(p_objAppintmentItem.Start.Day, p_objAppintmentItem.Start.Month, p_objAppintmentItem.Start.Second, p_objAppintmentItem.Start.Minute, p_objAppintmentItem.Start.Hour, p_objAppintmentItem.Start.Year);
 
                 //For EndDate
-                DateTime l_dtEnd = p_objAppintmentItem.End;
                 l_EndDate = p_objAppintmentItem.End.ToString();
                 l_EndDate = createDateTime(p_objAppintmentItem.End.Day, p_objAppintmentItem.End.Month, p_objAppintmentItem.End.Second, p_objAppintmentItem.End.Minute, p_objAppintmentItem.End.Hour, p_objAppintmentItem.End.Year);
 
@@ -1161,10 +1121,7 @@ namespace TORTEZA.MessagingHelper
         internal string getMailSHA1HashCode(Mail p_objMail, List<string> MD5PropertyList)
         {
             string l_MD5Property = null;
-            string l_strSubject = string.Empty;
-            string l_ReceivedDate = string.Empty;
             string attachmentsFilename = string.Empty;
-            string l_strMailDuplication = string.Empty;
 
             try
             {
@@ -1253,10 +1210,7 @@ namespace TORTEZA.MessagingHelper
             {
                 m_objLogFile.LogError(CLASS_NAME, "getMailHash1Code in main", ex);
             }
-            l_strSubject = null;
-            l_ReceivedDate = null;
             attachmentsFilename = null;
-            l_strMailDuplication = null;
 
             return l_MD5Property;
         }
@@ -1264,10 +1218,7 @@ namespace TORTEZA.MessagingHelper
         internal string getMailSHA256HashCode(Mail p_objMail, List<string> MD5PropertyList)
         {
             string l_MD5Property = null;
-            string l_strSubject = string.Empty;
-            string l_ReceivedDate = string.Empty;
             string attachmentsFilename = string.Empty;
-            string l_strMailDuplication = string.Empty;
 
             try
             {
@@ -1356,10 +1307,7 @@ namespace TORTEZA.MessagingHelper
             {
                 m_objLogFile.LogError(CLASS_NAME, "getMailHash256Code in main", ex);
             }
-            l_strSubject = null;
-            l_ReceivedDate = null;
             attachmentsFilename = null;
-            l_strMailDuplication = null;
 
             return l_MD5Property;
         }
@@ -1492,7 +1440,6 @@ namespace TORTEZA.MessagingHelper
                 //For Date
 
 
-                DateTime pdtMessageReceiveDateTime = p_objMail.ReceivedDateTime;
                 l_ReceivedDate = p_objMail.ReceivedDateTime.ToString();
                 l_ReceivedDate = createDateTime(p_objMail.ReceivedDateTime.Day, p_objMail.ReceivedDateTime.Month, p_objMail.ReceivedDateTime.Second, p_objMail.ReceivedDateTime.Minute, p_objMail.ReceivedDateTime.Hour, p_objMail.ReceivedDateTime.Year);
 
@@ -1577,7 +1524,6 @@ namespace TORTEZA.MessagingHelper
                 //For Date
 
 
-                DateTime pdtMessageReceiveDateTime = p_objMail.ReceivedDateTime;
                 l_ReceivedDate = p_objMail.ReceivedDateTime.ToString();
                 l_ReceivedDate = createDateTime(p_objMail.ReceivedDateTime.Day, p_objMail.ReceivedDateTime.Month, p_objMail.ReceivedDateTime.Second, p_objMail.ReceivedDateTime.Minute, p_objMail.ReceivedDateTime.Hour, p_objMail.ReceivedDateTime.Year);
 

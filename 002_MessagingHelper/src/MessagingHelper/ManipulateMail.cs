@@ -195,8 +195,6 @@ namespace TORTEZA.MessagingHelper
             string strWeekDay;
             string strDayOfWeek;
             RecSubType eRecSubType;
-            string strMonthOfYear;
-            int iWeekCount;
 
           if (objRangeType.ToLower().Equals("daily"))
           {
@@ -328,7 +326,6 @@ namespace TORTEZA.MessagingHelper
           else if (objRangeType.ToLower().Equals("yearly"))
           {
             objyearlyRecurrence = objrecurrence.YearlyRecurrence;
-            iWeekCount = objyearlyRecurrence.Interval;
             eRecSubType = objyearlyRecurrence.RecSubType;
 
             if ((objyearlyRecurrence.NoEndDate))

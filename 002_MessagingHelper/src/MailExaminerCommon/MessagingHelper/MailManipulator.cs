@@ -195,7 +195,6 @@ namespace TORTEZA.MessagingHelper
             ArrayList notApplicableHeaders = new ArrayList() { "To", "From", "Cc", "Subject", "BCc" };
             try
             {
-                string sHeader = f_createMSG.Headers.ToString();
                 if (p_dictInternetHeadProps != null && p_dictInternetHeadProps.Count > 0)
                 {
                     foreach (KeyValuePair<string, System.Collections.ArrayList> entry in p_dictInternetHeadProps)
@@ -390,8 +389,6 @@ namespace TORTEZA.MessagingHelper
                     string attName = string.Empty;
                     string extension = string.Empty;
                     string strNewPath = string.Empty;
-                    string strFileName = string.Empty;
-                    bool isConvertData = false;
                     int attachCnt1MissDataArray = 0;
                     int inlineAttachmentCount = 0;
                     int attachCnt = 0;
@@ -485,7 +482,6 @@ namespace TORTEZA.MessagingHelper
                                         {
                                             if (convertEmailItemToMsg(ref tempitem, strNewPath, p_tempFolderPath, 1))
                                             {
-                                                isConvertData = true;
 
                                                 FileInfo f = new FileInfo(strNewPath);
 
@@ -513,7 +509,6 @@ namespace TORTEZA.MessagingHelper
                                         {
                                             if (convertEmailItemToEml(ref tempitem, strNewPath, p_tempFolderPath, 1))
                                             {
-                                                isConvertData = true;
                                                 FileInfo f = new FileInfo(strNewPath);
 
                                                 m_objLogFile.Error("File Size => " + f.Length.ToString());

@@ -494,7 +494,6 @@ namespace PSTWriter
                                         if (!string.IsNullOrEmpty(taskRec.WeeklyRecurrence.WeekDays))
                                         {
                                             var weekDayList = taskRec.WeeklyRecurrence.WeekDays.Split(';');
-                                            string dayOfWeekMask = string.Empty;
                                             foreach (var days in weekDayList)
                                             {
                                                 switch (days)

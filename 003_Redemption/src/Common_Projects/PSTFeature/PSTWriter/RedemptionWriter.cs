@@ -301,12 +301,10 @@ namespace PSTWriter
         {
             const string m_strProcessName = "AddFolderItems";
             bool itemCreated = false;
-            string m_strProcessDetails = string.Empty;
             string m_strCurrentFolder = "";
             string m_readrName = "";
             try
             {
-                m_strProcessDetails = "";
                 m_strCurrentFolder = p_objFolder.m_folderPath.ToString();
                 foreach (GenericMessageItem gmItem in p_objItems)
                 {
@@ -361,13 +359,11 @@ namespace PSTWriter
             const string m_strProcessName = "AddFolderItems";
             bool bMainResult = false;
             bool itemCreated = false;
-            string m_strProcessDetails = string.Empty;
             string m_strCurrentFolder = "";
             string m_readrName = "";
             bMainResult = true;
             try
             {
-                m_strProcessDetails = "";
                 m_strCurrentFolder = p_objFolder.m_folderPath.ToString();
                 if (p_objParams != null && p_objParams.Length > 0)
                 {
@@ -509,7 +505,6 @@ namespace PSTWriter
         public override bool AddItem(Folder p_objFolder, CreateParams p_objParams)
         {
             bool itemCreated = false;
-            string m_strProcessDetails = string.Empty;
             string m_strFolderPath = string.Empty;
             string m_readrName = string.Empty;
             ItemInfo m_ObjInfoItem = new ItemInfo();
@@ -695,7 +690,6 @@ namespace PSTWriter
         private bool SaveAppointmentToPST(GenericMessageItem p_messageItem, string FolderPath)
         {
             const string m_strProcessName = "SaveAppointmentToPST";
-            const string m_strProcessDetails = "Creating Appointment";
             RDOFolder folder = null;
             RDOAppointmentItem rdoAppointmentItem = null;
             RDOItems rdoItems = null;
@@ -808,7 +802,6 @@ namespace PSTWriter
         private bool SaveContactToPST(GenericMessageItem p_messageItem, string FolderPath)
         {
             const string m_strProcessName = "SaveContactToPST";
-            const string m_strProcessDetails = "Creating Contact";
             RDOFolder folder = null;
             ContactItem contactItem = null;
             RDOContactItem rdoContact = null;
@@ -3206,7 +3199,6 @@ namespace PSTWriter
             int i_Min = 0;
             int i_Hr = 0;
             int i_newSec = 0;
-            int i_Year = 0;
             string sDay = "";
             string sSec = "";
             string nSec = "";
