@@ -1613,7 +1613,7 @@ namespace TORTEZA.MessagingHelper
         {
             string l_strFullName = "";
             string l_strEmail = "";
-            string l_strEmailAddress = "";
+            string l_strFileAs = "";
             string l_strContactMD5 = "";
 
             try
@@ -1646,15 +1646,15 @@ namespace TORTEZA.MessagingHelper
 
                 if (string.IsNullOrEmpty(p_objContact.FileAs))
                 {
-                    l_strEmailAddress = "";
+                    l_strFileAs = "";
                 }
                 else
                 {
-                    l_strEmailAddress = p_objContact.FileAs;
-                    l_strEmailAddress = l_strEmailAddress.Replace("'", "''");
+                    l_strFileAs = p_objContact.FileAs;
+                    l_strFileAs = l_strFileAs.Replace("'", "''");
                 }
 
-                l_strContactMD5 = l_strFullName.Trim() + "," + l_strEmail.Trim() + "," + l_strEmailAddress.Trim();
+                l_strContactMD5 = l_strFullName.Trim() + "," + l_strEmail.Trim() + "," + l_strFileAs.Trim();
             }
             catch (Exception ex)
             {
@@ -1913,13 +1913,12 @@ namespace TORTEZA.MessagingHelper
             int m_iMonth = 0;
             int m_iMin = 0;
             int m_iSec = 0;
-            int m_iSecint = 0;
             int m_iHr = 0;
-            string l_strEndSec = "";
-            string l_strStartDateTime = "";
-            string l_strEndDateTime = "";
-            string l_strStartMin = "";
-            string l_strStartHr = "";
+            string l_strSec = "";
+            string l_strDay = "";
+            string l_strMonth = "";
+            string l_strMin = "";
+            string l_strHr = "";
             string l_year = "";
             string l_strFullDatetime = "";
 
@@ -1937,50 +1936,48 @@ namespace TORTEZA.MessagingHelper
                 //calculate seconds
                 if (m_iSec > 0)
                 {
-                    m_iSecint = m_iSec;
-                    if (m_iSecint < 10)
-                        l_strEndSec = "0" + m_iSecint.ToString();
+                    if (m_iSec < 10)
+                        l_strSec = "0" + m_iSec.ToString();
                     else
-                        l_strEndSec = m_iSecint.ToString();
+                        l_strSec = m_iSec.ToString();
                 }
                 else
                 {
-                    m_iSecint = m_iSec;
                     if (m_iMin > 0)
                     {
                         m_iMin = m_iMin - 1;
                     }
-                    l_strEndSec = "0" + m_iSecint.ToString();
+                    l_strSec = "0" + m_iSec.ToString();
                 }
 
                 //calculate minutes
                 if (m_iMin < 10)
-                    l_strStartMin = "0" + m_iMin.ToString();
+                    l_strMin = "0" + m_iMin.ToString();
                 else
-                    l_strStartMin = m_iMin.ToString();
+                    l_strMin = m_iMin.ToString();
 
                 //calculate hours
                 if (m_iHr < 10)
-                    l_strStartHr = "0" + m_iHr.ToString();
+                    l_strHr = "0" + m_iHr.ToString();
                 else
-                    l_strStartHr = m_iHr.ToString();
+                    l_strHr = m_iHr.ToString();
 
                 //calculate days
                 if (m_iDay < 10)
-                    l_strStartDateTime = "0" + m_iDay.ToString();
+                    l_strDay = "0" + m_iDay.ToString();
                 else
-                    l_strStartDateTime = m_iDay.ToString();
+                    l_strDay = m_iDay.ToString();
 
                 //calculate months
                 if (m_iMonth < 10)
-                    l_strEndDateTime = "0" + m_iMonth.ToString();
+                    l_strMonth = "0" + m_iMonth.ToString();
                 else
-                    l_strEndDateTime = m_iMonth.ToString();
+                    l_strMonth = m_iMonth.ToString();
 
                 StringBuilder sbStart = new StringBuilder(100);
                 
                 //Format the date time
-                sbStart.AppendFormat("{0}-{1}-{2} {3}:{4}:{5}", l_year, l_strEndDateTime, l_strStartDateTime, l_strStartHr, l_strStartMin, l_strEndSec);
+                sbStart.AppendFormat("{0}-{1}-{2} {3}:{4}:{5}", l_year, l_strMonth, l_strDay, l_strHr, l_strMin, l_strSec);
                 l_strFullDatetime = sbStart.ToString();
             }
             catch (Exception ex)

@@ -153,7 +153,7 @@ namespace TORTEZA.MessagingHelper
     {
       Recurrence objrecurrence = null;
       string strRecurrence = null;
-      string objRangeType = null;
+      string strRecurrencePattern = null;
       DateTime objstartdate, objenddate;
       Daily objdailyRecurrence = null;
       Weekly objweeklyRecurrence = null;
@@ -190,13 +190,13 @@ namespace TORTEZA.MessagingHelper
 
         if ((null != objrecurrence))
         {
-          objRangeType = objrecurrence.RecurrencePattern.ToString();
+          strRecurrencePattern = objrecurrence.RecurrencePattern.ToString();
             int iInterval;
             string strWeekDay;
             string strDayOfWeek;
             RecSubType eRecSubType;
 
-          if (objRangeType.ToLower().Equals("daily"))
+          if (strRecurrencePattern.ToLower().Equals("daily"))
           {
             objdailyRecurrence = objrecurrence.DailyRecurrence;
             if ((objdailyRecurrence.NoEndDate))
@@ -231,7 +231,7 @@ namespace TORTEZA.MessagingHelper
               }
             }
           }
-          else if (objRangeType.ToLower().Equals("weekly"))
+          else if (strRecurrencePattern.ToLower().Equals("weekly"))
           {
             objweeklyRecurrence = objrecurrence.WeeklyRecurrence;
             iInterval = objweeklyRecurrence.Interval;
@@ -254,7 +254,7 @@ namespace TORTEZA.MessagingHelper
                 strRecurrence = "Occurs every " + strWeekDay + " effective " + objstartdate.ToShortDateString() + " until " + objenddate.ToShortDateString() + " from " + ObjAppoitmentTime;
             }
           }
-          else if (objRangeType.ToLower().Equals("monthly"))
+          else if (strRecurrencePattern.ToLower().Equals("monthly"))
           {
             objmonthlyRecurrence = objrecurrence.MonthlyRecurrence;
             eRecSubType = objmonthlyRecurrence.RecSubType;
@@ -323,7 +323,7 @@ namespace TORTEZA.MessagingHelper
               }
             }
           }
-          else if (objRangeType.ToLower().Equals("yearly"))
+          else if (strRecurrencePattern.ToLower().Equals("yearly"))
           {
             objyearlyRecurrence = objrecurrence.YearlyRecurrence;
             eRecSubType = objyearlyRecurrence.RecSubType;
