@@ -66,9 +66,9 @@ namespace PSTWriter
             try
             {
                 /* START: To remove invalid chars for PST */
-                int dotIndex = p_fileName.LastIndexOf(Path.DirectorySeparatorChar);
-                string fileNamePreSlash = p_fileName.Substring(0, dotIndex);
-                string fileNamePostSlash = p_fileName.Substring(dotIndex, p_fileName.Length - dotIndex);
+                int slashIndex = p_fileName.LastIndexOf(Path.DirectorySeparatorChar);
+                string fileNamePreSlash = p_fileName.Substring(0, slashIndex);
+                string fileNamePostSlash = p_fileName.Substring(slashIndex, p_fileName.Length - slashIndex);
                 p_fileName = RemoveInvalidCharsForPST(fileNamePostSlash);
                 p_fileName = fileNamePreSlash + Path.DirectorySeparatorChar + p_fileName;
 
@@ -694,7 +694,7 @@ namespace PSTWriter
             RDOAppointmentItem rdoAppointmentItem = null;
             RDOItems rdoItems = null;
             AppointmentItem appointmentItem = null;
-            string strApptICSDesertLoc = null;
+            string strApptICSPath = null;
             bool isItemCreated = false;
 
             try
@@ -703,15 +703,15 @@ namespace PSTWriter
                 appointmentItem = (AppointmentItem)p_messageItem;
                 if (null != appointmentItem)
                 {
-                    strApptICSDesertLoc = appointmentItem.ICSPath;
-                    if (!String.IsNullOrEmpty(strApptICSDesertLoc) && appointmentItem.Size < MAX_ITEM_SIZE)
+                    strApptICSPath = appointmentItem.ICSPath;
+                    if (!String.IsNullOrEmpty(strApptICSPath) && appointmentItem.Size < MAX_ITEM_SIZE)
                     {
                         //For Limit the size of appointment item to 50MB
                         rdoItems = folder.Items;
                         rdoAppointmentItem = (RDOAppointmentItem)rdoItems.Add(rdoItemType.olAppointmentItem);
                         try
                         {
-                            rdoAppointmentItem.Import(strApptICSDesertLoc, (int)rdoSaveAsType.olICal);
+                            rdoAppointmentItem.Import(strApptICSPath, (int)rdoSaveAsType.olICal);
                             while (DiskFullContinue)
                             {
                                 try
@@ -778,7 +778,7 @@ namespace PSTWriter
                 }
 
                 appointmentItem = null;
-                strApptICSDesertLoc = null;
+                strApptICSPath = null;
             }
 
             return isItemCreated;
@@ -1317,8 +1317,8 @@ namespace PSTWriter
                         Attachment iAttach = p_objMail.Attachments[k];
                         if ((iAttach != null) && iAttach.IsEmbeded)
                         {
-                            GenericMessageItem gmItemTAt = iAttach.EmbeddedMessage;
-                            if (null != gmItemTAt)
+                            GenericMessageItem embeddedItem = iAttach.EmbeddedMessage;
+                            if (null != embeddedItem)
                             {
                                 isItemPresent = true;
                                 break;
@@ -1809,70 +1809,70 @@ namespace PSTWriter
                         {
                             continue;
                         }
-                        /*STEP 1.1: to handle exception cases*/
+                        /*to handle exception cases*/
                         m_matchFldrName = null;
-                        /*STEP 2: Create folder based on folder type*/
+                        /*Create folder based on folder type*/
                         m_strFolderName = strArrSourceFolders[folderIndex];
                         m_strFolderName = m_strFolderName.Replace("%2F", "/").Replace("%5C", "\\").Replace("%25", "%");
                         m_folderCollections = tempRDOFolder.Folders;
-                        switch ((int)p_Folder.m_FolderType)
+                        switch (p_Folder.m_FolderType)
                         {
-                            case (int)FolderType.Appointments:
+                            case FolderType.Appointments:
                                 if (folderIndex == (strArrSourceFolders.Length - 1))
                                     rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderCalendar);
                                 else
                                     rdoFolder = m_folderCollections.Add(m_strFolderName);
                                 break;
 
-                            case (int)FolderType.Contacts:
+                            case FolderType.Contacts:
                                 if (folderIndex == (strArrSourceFolders.Length - 1))
                                     rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderContacts);
                                 else
                                     rdoFolder = m_folderCollections.Add(m_strFolderName);
                                 break;
 
-                            case (int)FolderType.ContactsGroup:
+                            case FolderType.ContactsGroup:
                                 if (folderIndex == (strArrSourceFolders.Length - 1))
                                     rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderContacts);
                                 else
                                     rdoFolder = m_folderCollections.Add(m_strFolderName);
                                 break;
 
-                            case (int)FolderType.Journals:
+                            case FolderType.Journals:
                                 if (folderIndex == (strArrSourceFolders.Length - 1))
                                     rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderJournal);
                                 else
                                     rdoFolder = m_folderCollections.Add(m_strFolderName);
                                 break;
 
-                            case (int)FolderType.Messages:
+                            case FolderType.Messages:
                                 if (folderIndex == (strArrSourceFolders.Length - 1))
                                     rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderInbox);
                                 else
                                     rdoFolder = m_folderCollections.Add(m_strFolderName);
                                 break;
 
-                            case (int)FolderType.Notes:
+                            case FolderType.Notes:
                                 if (folderIndex == (strArrSourceFolders.Length - 1))
                                     rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderNotes);
                                 else
                                     rdoFolder = m_folderCollections.Add(m_strFolderName);
                                 break;
 
-                            case (int)FolderType.Tasks:
+                            case FolderType.Tasks:
                                 if (folderIndex == (strArrSourceFolders.Length - 1))
                                     rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderTasks);
                                 else
                                     rdoFolder = m_folderCollections.Add(m_strFolderName);
                                 break;
 
-                            case (int)FolderType.Emails:
+                            case FolderType.Emails:
                                 if (folderIndex == (strArrSourceFolders.Length - 1))
                                     rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderInbox);
                                 else
                                     rdoFolder = m_folderCollections.Add(m_strFolderName);
                                 break;
-                            case (int)FolderType.Records:
+                            case FolderType.Records:
                                 {
                                     if (folderIndex == (strArrSourceFolders.Length - 1))
                                         rdoFolder = m_folderCollections.Add(m_strFolderName, rdoDefaultFolders.olFolderInbox);
@@ -1941,16 +1941,16 @@ namespace PSTWriter
         /// <summary>
         /// Checks if folder matches.
         /// </summary>
-        /// <param name="OutlookFolderName"> Name of the outlook folder.</param>
+        /// <param name="outlookFolder">The outlook folder.</param>
         /// <param name="FolderToCheck">The folder to check.</param>
         /// <returns></returns>
-        private bool CheckIfFolderMatches(RDOFolder OutlookFolderName, string FolderToCheck)
+        private bool CheckIfFolderMatches(RDOFolder outlookFolder, string FolderToCheck)
         {
             string strOrgName = null;
             bool doesMatch = false;
             try
             {
-                strOrgName = OutlookFolderName.Name;
+                strOrgName = outlookFolder.Name;
                 if (strOrgName.ToLower() == FolderToCheck.ToLower())
                 {
                     doesMatch = true;
@@ -2343,10 +2343,10 @@ namespace PSTWriter
                         break;
                 }
 
-                string mime = attach.EmbeddedMessage.GetType().ToString().ToLower();
+                string embeddedTypeName = attach.EmbeddedMessage.GetType().ToString().ToLower();
                 rdoItems = fRDOFolder.Items;
                 bool isMsgSaved = false;
-                switch (mime)
+                switch (embeddedTypeName)
                 {
                     case "torteza.sysmessagingitems.mail":
                         fRDOMail = rdoItems.Add(rdoItemType.olMailItem);
@@ -2553,9 +2553,9 @@ namespace PSTWriter
             bool isDraftFolder = false;
             RDOMail objMail = null;
             RDOItems rdoItems = null;
-            RDOMail hashResultFolder = null;
+            RDOMail newMail = null;
             RDOMail mailItem = null;
-            RDOItems hashItems = null;
+            RDOItems folderItems = null;
             RDOAddressBook rdoAddrBook = null;
             RDOAddressEntry addressEntry = null;
             RDOUserProperties rdoUserProps = null;
@@ -2577,8 +2577,8 @@ namespace PSTWriter
                         folder = null;
                         tempPath = p_tmpEmlPath;
                         folder = CreateFolderIfNotPresent(p_folderName);
-                        hashItems = folder.Items;
-                        hashResultFolder = hashItems.Add(rdoItemType.olMailItem);
+                        folderItems = folder.Items;
+                        newMail = folderItems.Add(rdoItemType.olMailItem);
                         try
                         {
                             if (p_avoidDuplicates)
@@ -2591,7 +2591,7 @@ namespace PSTWriter
                                     mailItem.Import(tempPath, (int)PSTFormatsType.olRFC822_Redemption);
                                 }
                                 dupeMd5HashValue = GetNoteMD5Hash(mailItem);
-                                receivedDate = createDateTime(hashResultFolder.ReceivedTime.Day, hashResultFolder.ReceivedTime.Month, hashResultFolder.ReceivedTime.Second, hashResultFolder.ReceivedTime.Minute, hashResultFolder.ReceivedTime.Hour, hashResultFolder.ReceivedTime.Year);
+                                receivedDate = createDateTime(newMail.ReceivedTime.Day, newMail.ReceivedTime.Month, newMail.ReceivedTime.Second, newMail.ReceivedTime.Minute, newMail.ReceivedTime.Hour, newMail.ReceivedTime.Year);
                                 columnName = "ReceivedTime";
                                 rdoItems = folder.Items.Restrict(columnName + " = '" + receivedDate + "'");
                                 for (dupeCounter = 1; dupeCounter <= rdoItems.Count; dupeCounter++)
@@ -2623,11 +2623,11 @@ namespace PSTWriter
                                 isItemCreated = false;
                                 return false;
                             }
-                            md5HashValue = GetNoteMD5Hash(hashResultFolder);
-                            rdoUserProps = hashResultFolder.UserProperties;
+                            md5HashValue = GetNoteMD5Hash(newMail);
+                            rdoUserProps = newMail.UserProperties;
                             rdoUserProps.Add("SysUserProp", rdoUserPropertyType.olText, null, null).Value = md5HashValue;
 
-                            if (null != hashResultFolder)
+                            if (null != newMail)
                             {
                                 if (IsOLEObjectPresent(p_sysEmail) || string.IsNullOrEmpty(tempPath) || !System.IO.File.Exists(tempPath) || p_sysEmail.Size >= MAX_ITEM_SIZE)
                                 {
@@ -2636,7 +2636,7 @@ namespace PSTWriter
                                     else
                                         isDraftFolder = false;
 
-                                    EmailItemToRDOMail(p_sysEmail, ref hashResultFolder, isDraftFolder);
+                                    EmailItemToRDOMail(p_sysEmail, ref newMail, isDraftFolder);
                                 }
                                 else if (!string.IsNullOrEmpty(tempPath) && System.IO.File.Exists(tempPath))
                                 {
@@ -2644,54 +2644,54 @@ namespace PSTWriter
                                     {
                                         try
                                         {
-                                            hashResultFolder.Import(tempPath, (int)PSTFormatsType.olRFC822_Redemption);
+                                            newMail.Import(tempPath, (int)PSTFormatsType.olRFC822_Redemption);
                                             isEMLAttachPresent = true;
                                         }
                                         catch (Exception ex)
                                         {
                                             m_objLogFile.LogError(CLASS_NAME, m_strProcessName, ex);
-                                            hashResultFolder.Import(tempPath, (int)PSTFormatsType.olRFC822);
+                                            newMail.Import(tempPath, (int)PSTFormatsType.olRFC822);
                                         }
                                         // even after this, if no field is populated it re-create mail item by parsing the eml
-                                        if ((hashResultFolder.Size == 0) && string.IsNullOrEmpty(hashResultFolder.SenderEmailAddress) && string.IsNullOrEmpty(hashResultFolder.SenderName) && string.IsNullOrEmpty(hashResultFolder.Body))
+                                        if ((newMail.Size == 0) && string.IsNullOrEmpty(newMail.SenderEmailAddress) && string.IsNullOrEmpty(newMail.SenderName) && string.IsNullOrEmpty(newMail.Body))
                                         {
-                                            hashResultFolder.Import(tempPath, (int)PSTFormatsType.olRFC822_Outlook);
+                                            newMail.Import(tempPath, (int)PSTFormatsType.olRFC822_Outlook);
                                         }
                                         if (p_sysEmail.ReceivedDateTime != DateTime.MinValue && p_sysEmail.ReceivedDateTime != DateTime.MaxValue)
-                                            hashResultFolder.ReceivedTime = p_sysEmail.ReceivedDateTime;
+                                            newMail.ReceivedTime = p_sysEmail.ReceivedDateTime;
                                         //Added the following to handle import failure of "TO" property
-                                        if (string.IsNullOrEmpty(hashResultFolder.To) && !string.IsNullOrEmpty(p_sysEmail.To))
+                                        if (string.IsNullOrEmpty(newMail.To) && !string.IsNullOrEmpty(p_sysEmail.To))
                                         {
-                                            hashResultFolder.To = p_sysEmail.To;
+                                            newMail.To = p_sysEmail.To;
                                         }
-                                        if (string.IsNullOrEmpty(hashResultFolder.CC) && !string.IsNullOrEmpty(p_sysEmail.CC))
+                                        if (string.IsNullOrEmpty(newMail.CC) && !string.IsNullOrEmpty(p_sysEmail.CC))
                                         {
-                                            hashResultFolder.CC = p_sysEmail.CC;
+                                            newMail.CC = p_sysEmail.CC;
                                         }
-                                        if (string.IsNullOrEmpty(hashResultFolder.Subject) && !string.IsNullOrEmpty(p_sysEmail.Subject))
+                                        if (string.IsNullOrEmpty(newMail.Subject) && !string.IsNullOrEmpty(p_sysEmail.Subject))
                                         {
-                                            hashResultFolder.Subject = p_sysEmail.Subject;
+                                            newMail.Subject = p_sysEmail.Subject;
                                         }
-                                        if (string.IsNullOrEmpty(hashResultFolder.BCC) && !string.IsNullOrEmpty(p_sysEmail.BCC))
+                                        if (string.IsNullOrEmpty(newMail.BCC) && !string.IsNullOrEmpty(p_sysEmail.BCC))
                                         {
-                                            hashResultFolder.BCC = p_sysEmail.BCC;
+                                            newMail.BCC = p_sysEmail.BCC;
                                         }
                                         if (!string.IsNullOrEmpty(p_sysEmail.FlagRequest))
                                         {
-                                            hashResultFolder.FlagRequest = p_sysEmail.FlagRequest;
-                                            hashResultFolder.FlagDueBy = p_sysEmail.FlagDueBy;
+                                            newMail.FlagRequest = p_sysEmail.FlagRequest;
+                                            newMail.FlagDueBy = p_sysEmail.FlagDueBy;
                                         }
                                         if (p_sysEmail.ReminderSet)
                                         {
-                                            hashResultFolder.ReminderSet = true;
-                                            hashResultFolder.ReminderTime = p_sysEmail.ReminderTime;
+                                            newMail.ReminderSet = true;
+                                            newMail.ReminderTime = p_sysEmail.ReminderTime;
                                         }
                                         if (p_sysEmail.Importance >= 0 && p_sysEmail.Importance <= 2)
-                                            hashResultFolder.Importance = p_sysEmail.Importance;
+                                            newMail.Importance = p_sysEmail.Importance;
                                         try
                                         {
                                             if (!string.IsNullOrEmpty(p_sysEmail.Categories))
-                                                hashResultFolder.Categories = p_sysEmail.Categories;
+                                                newMail.Categories = p_sysEmail.Categories;
                                         }
                                         catch
                                         {
@@ -2699,22 +2699,22 @@ namespace PSTWriter
                                         try
                                         {
                                             if (!string.IsNullOrEmpty(p_sysEmail.RTFBody))
-                                                hashResultFolder.RTFBody = p_sysEmail.RTFBody;
+                                                newMail.RTFBody = p_sysEmail.RTFBody;
                                         }
                                         catch { }
                                         try
                                         {
                                             if (!string.IsNullOrEmpty(p_sysEmail.HTMLBody))
-                                                hashResultFolder.HTMLBody = p_sysEmail.HTMLBody;
+                                                newMail.HTMLBody = p_sysEmail.HTMLBody;
                                         }
                                         catch { }
                                         if (p_sysEmail.SentOn != DateTime.MinValue && p_sysEmail.SentOn != DateTime.MaxValue)
-                                            hashResultFolder.SentOn = p_sysEmail.SentOn;
+                                            newMail.SentOn = p_sysEmail.SentOn;
                                         //when import takes place the date of item define received and received = sent+1 day hence below is added
                                         if (p_sysEmail.ReceivedDateTime != DateTime.MinValue && p_sysEmail.ReceivedDateTime != DateTime.MaxValue)
-                                            hashResultFolder.ReceivedTime = p_sysEmail.ReceivedDateTime;
+                                            newMail.ReceivedTime = p_sysEmail.ReceivedDateTime;
                                         if (!folder.Name.Equals("drafts", StringComparison.OrdinalIgnoreCase))
-                                            hashResultFolder.Sent = true;
+                                            newMail.Sent = true;
 
                                         /***Code for handling embedded emls starts***/
                                         if (IsEmbeddedItemsPresent(p_sysEmail) && !isEMLAttachPresent)
@@ -2731,7 +2731,7 @@ namespace PSTWriter
                                                         {
                                                             GenericMessageItem source = iAttach.EmbeddedMessage;
                                                             RDOAttachment rdoAttach = null;
-                                                            object EmbededObj = hashResultFolder;
+                                                            object EmbededObj = newMail;
                                                             switch (source.GetType().ToString().ToLower())
                                                             {
                                                                 case "torteza.sysmessagingitems.contactitem":
@@ -2767,15 +2767,15 @@ namespace PSTWriter
                                         /***Code for handling embedded emls ends***/
 
                                         /***Code for handling attachment name by setting displayname***/
-                                        if ((hashResultFolder.Attachments.Count) > 0)
+                                        if ((newMail.Attachments.Count) > 0)
                                         {
-                                            for (int i = 1; i <= hashResultFolder.Attachments.Count; i++)
+                                            for (int i = 1; i <= newMail.Attachments.Count; i++)
                                             {
                                                 // RDO will not have Displayname sometimes hence adding below code
                                                 try
                                                 {
-                                                    string fileName = hashResultFolder.Attachments.Item(i).FileName.ToString();
-                                                    hashResultFolder.Attachments.Item(i).DisplayName = fileName;
+                                                    string fileName = newMail.Attachments.Item(i).FileName.ToString();
+                                                    newMail.Attachments.Item(i).DisplayName = fileName;
                                                 }
                                                 catch (Exception ex)
                                                 {
@@ -2784,7 +2784,7 @@ namespace PSTWriter
                                             }
                                         }
                                         /***Code for handling attachment name ends***/
-                                        hashResultFolder.UnRead = p_sysEmail.UnRead;
+                                        newMail.UnRead = p_sysEmail.UnRead;
                                     }
                                     catch (Exception Ex)
                                     {
@@ -2792,7 +2792,7 @@ namespace PSTWriter
                                         m_objLogFile.LogDebug(" Exception for mail : " + tempPath);
                                         m_objLogFile.LogError(CLASS_NAME, m_strProcessName + "::: Creating Mail Inner ->", " Exception :" + Ex);
                                         isDraftFolder = folder.Name.ToUpper() == "DRAFTS" ? true : false;
-                                        EmailItemToRDOMail(p_sysEmail, ref hashResultFolder, isDraftFolder);
+                                        EmailItemToRDOMail(p_sysEmail, ref newMail, isDraftFolder);
                                     }
                                 }
                                 else
@@ -2813,8 +2813,8 @@ namespace PSTWriter
                                     else
                                         strOneOffEntryId = rdoAddrBook.CreateOneOffEntryID(p_sysEmail.SenderEmailAddress, "SMTP", p_sysEmail.SenderName, false, true);
                                     addressEntry = rdoAddrBook.GetAddressEntryFromID(strOneOffEntryId);
-                                    hashResultFolder.Sender = addressEntry;
-                                    hashResultFolder.SentOnBehalfOf = addressEntry;
+                                    newMail.Sender = addressEntry;
+                                    newMail.SentOnBehalfOf = addressEntry;
                                 }
                                 catch (Exception rdoexception)
                                 {
@@ -2824,13 +2824,13 @@ namespace PSTWriter
                             /***Code for setting sender name and email handling ends***/
 
                             if (p_sysEmail.Sensitivity > 0)
-                                hashResultFolder.Sensitivity = p_sysEmail.Sensitivity;
+                                newMail.Sensitivity = p_sysEmail.Sensitivity;
 
                             while (DiskFullContinue)
                             {
                                 try
                                 {
-                                    hashResultFolder.Save();
+                                    newMail.Save();
                                     isItemCreated = true;
                                     break;
                                 }
@@ -2844,8 +2844,8 @@ namespace PSTWriter
                                     else if (Ex.Message.Contains("MAPI_E_NOT_ENOUGH_MEMORY")
                                             && !string.IsNullOrEmpty(tempPath) && System.IO.File.Exists(tempPath))
                                     {
-                                        hashResultFolder.Import(tempPath, (int)PSTFormatsType.olRFC822_Outlook);
-                                        hashResultFolder.Save();
+                                        newMail.Import(tempPath, (int)PSTFormatsType.olRFC822_Outlook);
+                                        newMail.Save();
                                     }
                                     else
                                     {
@@ -2890,20 +2890,20 @@ namespace PSTWriter
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(rdoItems);
                     rdoItems = null;
                 }
-                if (null != hashResultFolder)
+                if (null != newMail)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(hashResultFolder);
-                    hashResultFolder = null;
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(newMail);
+                    newMail = null;
                 }
                 if (null != mailItem)
                 {
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(mailItem);
                     mailItem = null;
                 }
-                if (null != hashItems)
+                if (null != folderItems)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(hashItems);
-                    hashItems = null;
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(folderItems);
+                    folderItems = null;
                 }
                 if (null != rdoAddrBook)
                 {
@@ -3081,7 +3081,7 @@ namespace PSTWriter
         private string GetNoteMD5Hash(RDOMail p_EmailObj)
         {
             const string m_strProcessName = "GetNoteMD5Hash";
-            string encryptedValue = string.Empty;
+            string md5Hash = string.Empty;
             try
             {
                 string subject = "";
@@ -3149,14 +3149,14 @@ namespace PSTWriter
                         string bodyText = tempHtmlBody.Trim();
                         HashValue = HashValue + "," + createMD5Hash(bodyText.Replace(" ", string.Empty));
                     }
-                    encryptedValue = createMD5Hash(HashValue);
+                    md5Hash = createMD5Hash(HashValue);
                 }
             }
             catch (Exception ex)
             {
                 m_objLogFile.LogError(CLASS_NAME, m_strProcessName, ex);
             }
-            return encryptedValue;
+            return md5Hash;
         }
 
         /// <summary>
