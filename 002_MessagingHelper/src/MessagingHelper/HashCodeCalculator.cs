@@ -1735,11 +1735,10 @@ namespace TORTEZA.MessagingHelper
                     l_strType = p_objJournal.Type;
                 }
                 DateTime dtStart= p_objJournal.Start;
-                DateTime dtAddSeconds = dtStart.AddSeconds(0);
 
                 //For Date
 
-                string l_StartDateTime = ANSIDateFormat(dtAddSeconds.Year, dtAddSeconds.Month, dtAddSeconds.Day, dtAddSeconds.Hour, dtAddSeconds.Minute, dtAddSeconds.Second, false);
+                string l_StartDateTime = ANSIDateFormat(dtStart.Year, dtStart.Month, dtStart.Day, dtStart.Hour, dtStart.Minute, dtStart.Second, false);
                 l_strSubjWithDate = l_strSubject.Trim() + "," + l_strType.Trim() + "," + l_StartDateTime;
             }
             catch (Exception ex)
@@ -1790,8 +1789,7 @@ namespace TORTEZA.MessagingHelper
                 }
 
                 DateTime dtStart = p_objTask.StartDate;
-                DateTime dtAddSeconds = dtStart.AddSeconds(0);
-                string l_StartDateTime = ANSIDateFormat(dtAddSeconds.Year, dtAddSeconds.Month, dtAddSeconds.Day, dtAddSeconds.Hour, dtAddSeconds.Minute, dtAddSeconds.Second, false);
+                string l_StartDateTime = ANSIDateFormat(dtStart.Year, dtStart.Month, dtStart.Day, dtStart.Hour, dtStart.Minute, dtStart.Second, false);
                 l_strSubjWithDate = l_strSubject.Trim() + "," + l_strCategories.Trim() + "," + l_strOwner.Trim() + "," + l_StartDateTime;
             }
             catch (Exception ex)

@@ -3118,8 +3118,8 @@ namespace PSTWriter
                     receivedDate = "";
                 }
                 string sentDate = "";
-                string HashValue = "";
-                HashValue = senderEmailAddress.Trim() + "," + subject.Trim()
+                string hashInput = "";
+                hashInput = senderEmailAddress.Trim() + "," + subject.Trim()
                                 + "," + receivedDate.Trim() + ","
                                 + sentDate.Trim();
 
@@ -3128,18 +3128,18 @@ namespace PSTWriter
                 recList += p_EmailObj.To;
                 recList += ",";
                 if (recList != null)
-                    HashValue = HashValue + "," + recList.Trim();
+                    hashInput = hashInput + "," + recList.Trim();
 
                 string recListCC = "";
                 recListCC += p_EmailObj.To;
                 recListCC += ",";
                 if (recListCC != null)
-                    HashValue = HashValue + "," + recListCC.Trim();
+                    hashInput = hashInput + "," + recListCC.Trim();
 
                 if (p_EmailObj.Body != null)
                 {
                     string bodyText = p_EmailObj.Body.Trim();
-                    HashValue = HashValue + "," + createMD5Hash(bodyText.Replace(" ", string.Empty));
+                    hashInput = hashInput + "," + createMD5Hash(bodyText.Replace(" ", string.Empty));
                 }
                 if (p_EmailObj.HTMLBody != null)
                 {
@@ -3147,9 +3147,9 @@ namespace PSTWriter
                     if (tempHtmlBody != null)
                     {
                         string bodyText = tempHtmlBody.Trim();
-                        HashValue = HashValue + "," + createMD5Hash(bodyText.Replace(" ", string.Empty));
+                        hashInput = hashInput + "," + createMD5Hash(bodyText.Replace(" ", string.Empty));
                     }
-                    md5Hash = createMD5Hash(HashValue);
+                    md5Hash = createMD5Hash(hashInput);
                 }
             }
             catch (Exception ex)
