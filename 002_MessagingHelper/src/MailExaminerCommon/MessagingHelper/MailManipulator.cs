@@ -389,7 +389,7 @@ namespace TORTEZA.MessagingHelper
                     string attName = string.Empty;
                     string extension = string.Empty;
                     string strNewPath = string.Empty;
-                    int attachCnt1MissDataArray = 0;
+                    int attachCntMissingData = 0;
                     int inlineAttachmentCount = 0;
                     int attachCnt = 0;
                     if (m_tempPathAttachment == null)
@@ -582,7 +582,7 @@ namespace TORTEZA.MessagingHelper
                                                         }
                                                     }
 
-                                                    attachCnt1MissDataArray++;
+                                                    attachCntMissingData++;
                                                 }
 
                                                 m_objLogFile.Error("Created Successfully !!");
@@ -626,7 +626,7 @@ namespace TORTEZA.MessagingHelper
                         }
                     }
 
-                    m_objLogFile.Debug("XXXXXX Attachment in Eml NOT added XXXXXXX  => " + attachCnt1MissDataArray);
+                    m_objLogFile.Debug("XXXXXX Attachment in Eml NOT added XXXXXXX  => " + attachCntMissingData);
                     m_objLogFile.Debug("!!!!!!!! Attachment in Eml ADDED !!!!!!!!!  =>  " + attachCnt);
                     m_objLogFile.Debug("###########Inline body Image attachment   =>  " + inlineAttachmentCount.ToString());
                 }
