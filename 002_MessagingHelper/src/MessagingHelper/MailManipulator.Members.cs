@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using log4net;
 
 namespace TORTEZA.MessagingHelper
@@ -28,6 +29,22 @@ namespace TORTEZA.MessagingHelper
         {
             Aspose.Email.License license = new Aspose.Email.License();
             license.SetLicense("Aspose.Email.lic");
+        }
+
+        /// <summary>
+        /// The encoding of the given charset; a charset unknown to the runtime is read as utf-8, and the charset becomes "utf-8".
+        /// </summary>
+        private Encoding getEncodingOrUtf8(ref string p_charSet)
+        {
+            try
+            {
+                return Encoding.GetEncoding(p_charSet);
+            }
+            catch (ArgumentException)
+            {
+                p_charSet = "utf-8";
+                return Encoding.GetEncoding("utf-8");
+            }
         }
 
         /// <summary>

@@ -99,15 +99,7 @@ namespace TORTEZA.MessagingHelper
                             enc = Encoding.GetEncoding("utf-8");
                         else
                         {
-                            try
-                            {
-                                enc = Encoding.GetEncoding(sCharSet);
-                            }
-                            catch (ArgumentException)//charset unknown to the runtime: read it as utf-8
-                            {
-                                enc = Encoding.GetEncoding("utf-8");
-                                sCharSet = "utf-8";
-                            }
+                            enc = getEncodingOrUtf8(ref sCharSet);
                             newMsgItem.BodyEncoding = enc;
                         }
 

@@ -337,15 +337,7 @@ namespace TORTEZA.MessagingHelper
                         oEncoding = Encoding.GetEncoding("utf-8");
                     else
                     {
-                        try
-                        {
-                            oEncoding = Encoding.GetEncoding(charSet);
-                        }
-                        catch (ArgumentException)//charset unknown to the runtime: read it as utf-8
-                        {
-                            oEncoding = Encoding.GetEncoding("utf-8");
-                            charSet = "utf-8";
-                        }
+                        oEncoding = getEncodingOrUtf8(ref charSet);
                         email.Charset = charSet;
                     }
                         
