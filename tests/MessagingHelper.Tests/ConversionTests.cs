@@ -44,7 +44,7 @@ namespace MessagingHelper.Tests
             Assert.Equal("alice@example.com", message.From.Mailboxes.Single().Address);
             Assert.Equal("bob@example.com;carol@example.com", message.Headers[HeaderId.To]);
             Assert.Equal("sample-1@example.com", message.MessageId);
-            Assert.Equal("High", message.Headers["X-Priority"]);
+            Assert.Equal(XMessagePriority.Highest, message.XPriority);
             MimePart logo = message.BodyParts.OfType<MimePart>().Single(p => p.FileName == "logo.png");
             Assert.False(logo.IsAttachment);
             Assert.Contains("cid:" + logo.ContentId, message.HtmlBody);
@@ -174,6 +174,45 @@ namespace MessagingHelper.Tests
             using (Storage.Message msg = ToMsg(mail, out _))
                 Assert.Equal(4, msg.Attachments.Count);
             Assert.Equal(3, MimeMessage.Load(ToEml(mail, out _)).Attachments.Count());
+        }
+
+        [Fact]
+        public void AnEmbeddedMailWithAnUpperCaseMsgExtension_IsWrittenAsMsg()
+        {
+            Mail mail = SampleMail.Build();
+            mail.Attachments[2].Extension = ".MSG";
+            byte[] compoundFile = { 0xD0, 0xCF, 0x11, 0xE0 };
+
+            using (Storage.Message msg = ToMsg(mail, out _))
+                Assert.Equal(compoundFile, msg.Attachments.Cast<Storage.Attachment>().Single(a => a.FileName == "Inner note.MSG").Data.Take(4));
+            MimePart part = (MimePart)MimeMessage.Load(ToEml(mail, out _)).Attachments.Single(a => a.ContentDisposition.FileName == "Inner note.MSG");
+            using (MemoryStream data = new MemoryStream())
+            {
+                part.Content.DecodeTo(data);
+                Assert.Equal(compoundFile, data.ToArray().Take(4));
+            }
+        }
+
+        // an embedded mail with no extension is written to folder + "\\Untitled.eml" while its mail is converted
+        [Fact]
+        public void AConversionDeletesOnlyTheTemporaryFilesOfItsOwnCall()
+        {
+            MailManipulator manipulator = new MailManipulator();
+            string folder = SampleMail.NewFolder();
+            Mail mail = SampleMail.Build();
+            mail.Attachments[2].Extension = "";
+            mail.Attachments = new AttachmentList { mail.Attachments[2] };
+            Mail plain = SampleMail.Build();
+            plain.Attachments = null;
+
+            Assert.True(manipulator.convertEmailItemToEml(ref mail, Path.Combine(folder, "1.eml"), folder));
+            File.WriteAllText(folder + "\\Untitled.eml", "a later file");
+            Assert.True(manipulator.convertEmailItemToMsg(ref mail, Path.Combine(folder, "2.msg"), folder));
+            File.WriteAllText(folder + "\\Untitled1.eml", "a later file");
+            Assert.True(manipulator.convertEmailItemToEml(ref plain, Path.Combine(folder, "3.eml"), folder));
+
+            Assert.True(File.Exists(folder + "\\Untitled.eml"));
+            Assert.True(File.Exists(folder + "\\Untitled1.eml"));
         }
 
         [Fact]

@@ -1,8 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
+using TORTEZA.MailExaminerCommon;
 using TORTEZA.MessagingHelper;
 using TORTEZA.SysMessagingItems;
 using Xunit;
@@ -63,6 +68,31 @@ namespace MessagingHelper.Tests
             Assert.Equal(Sha1("plan.docx1234"), manipulator.GetSHA1ValueGeneric(document));
 
             Assert.Equal(Sha256("Otherbob@example.com;carol@example.com"), manipulator.GetSHA256ValueOfGivenObject(mail, new List<string> { "Subject", "To", "NoSuchField" }));
+        }
+
+        [Fact]
+        public void FileHashes_AreThoseOfTheBytes_AndAFileThatCannotBeReadIsLogged()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "file content");
+            HashCodeCalculator calculator = new HashCodeCalculator();
+
+            Assert.Equal(SHA256.Create().ComputeHash(File.ReadAllBytes(file)), calculator.ComputeHashForFile(file, enum_hash.SHA256));
+            Assert.Equal(Sha1("file content"), calculator.ComputeAllHashForFile(file)[enum_hash.SHA1]);
+
+            MemoryAppender log = new MemoryAppender();
+            BasicConfigurator.Configure(log);
+            try
+            {
+                File.Delete(file);
+                Assert.Null(calculator.ComputeHashForFile(file, enum_hash.MD5));
+                Assert.Empty(calculator.ComputeAllHashForFile(file));
+            }
+            finally
+            {
+                LogManager.ResetConfiguration();
+            }
+            Assert.Equal(2, log.GetEvents().Count(e => e.ExceptionObject is FileNotFoundException));
         }
     }
 }

@@ -153,6 +153,7 @@ namespace TORTEZA.MessagingHelper
             SHA256 sha256Obj = null;//2 for SHA256
             byte[] dataBuffer = null;
             byte[] dataBufferLast = null;
+            Stream inputStream = null;
             try
             {
                 switch (pHash)
@@ -172,7 +173,7 @@ namespace TORTEZA.MessagingHelper
 
                 dataBuffer = new byte[ChunkSize];//Allocate memory of chunk size
 
-                Stream inputStream = new FileStream(pPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+                inputStream = new FileStream(pPath, FileMode.Open, FileAccess.Read, FileShare.Read);
                 bytesRead = inputStream.Read(dataBuffer, 0, dataBuffer.Length);
                 bytesReadLast += bytesRead;
 
@@ -241,8 +242,14 @@ namespace TORTEZA.MessagingHelper
 
                 return result;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_objLogFile.LogError(CLASS_NAME, " ==> ComputeHashForFile ", ex);
+            }
+            finally
+            {
+                if (inputStream != null)
+                    inputStream.Close();
             }
             return null;
         }
@@ -256,6 +263,7 @@ namespace TORTEZA.MessagingHelper
             SHA256 sha256Obj = null;//2 for SHA256
             byte[] dataBuffer = null;
             byte[] dataBufferLast = null;
+            Stream inputStream = null;
 
             Dictionary<enum_hash, string> l_dHash = new Dictionary<enum_hash, string>();
             try
@@ -264,7 +272,7 @@ namespace TORTEZA.MessagingHelper
                 shaObj = SHA1.Create();
                 sha256Obj = SHA256.Create();
                 dataBuffer = new byte[ChunkSize];//Allocate memory of chunk size
-                Stream inputStream = new FileStream(pPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+                inputStream = new FileStream(pPath, FileMode.Open, FileAccess.Read, FileShare.Read);
                 bytesRead = inputStream.Read(dataBuffer, 0, dataBuffer.Length);
                 bytesReadLast += bytesRead;
 
@@ -316,8 +324,14 @@ namespace TORTEZA.MessagingHelper
                     m_objLogFile.LogError(CLASS_NAME, " ==> ComputeAllHashForFile ", ex);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_objLogFile.LogError(CLASS_NAME, " ==> ComputeAllHashForFile ", ex);
+            }
+            finally
+            {
+                if (inputStream != null)
+                    inputStream.Close();
             }
             return l_dHash;
         }

@@ -205,7 +205,7 @@ namespace TORTEZA.MessagingHelper
                                             strValidAttPath = strPath + "\\" + strFileName + (iCntr++) + strExtension;
                                         }
                                         Mail newEmbeddedMail = (Mail)atItem.EmbeddedMessage;
-                                        if (strExtension == ".msg")
+                                        if (string.Equals(strExtension, ".msg", StringComparison.OrdinalIgnoreCase))
                                         {
                                             bEmbeddedMsgConversionRet = convertEmailItemToMsg(ref newEmbeddedMail, strValidAttPath, p_tempFolderPath, 1);
                                         }
@@ -711,6 +711,7 @@ namespace TORTEZA.MessagingHelper
                     {
                         System.Text.Encoding enc = Encoding.GetEncoding(p_emailItem.InternetCodepage);
                         sCharSet = enc.BodyName;
+                        newMsgItem.BodyEncoding = enc;
                     }
                     catch (Exception ex2)
                     {
@@ -873,6 +874,14 @@ namespace TORTEZA.MessagingHelper
                 }
                 else
                     bRet = false;
+            }
+            catch (Exception ex)
+            {
+                exErr = ex;
+                m_objLogFile.Error(exErr.Message + "\n" + exErr.StackTrace);
+            }
+            finally
+            {
                 if (newMsgItem != null)
                 {
                     newMsgItem.Dispose();
@@ -889,15 +898,6 @@ namespace TORTEZA.MessagingHelper
                     objNewTempAttachment.Dispose();
                     objNewTempAttachment = null;
                 }
-
-            }
-            catch (Exception ex)
-            {
-                exErr = ex;
-                m_objLogFile.Error(exErr.Message + "\n" + exErr.StackTrace);
-            }
-            finally
-            {
                 if (isRecursive == 0)
                 {
                     // delete all temp files created from attachments
@@ -915,6 +915,7 @@ namespace TORTEZA.MessagingHelper
                             }
                         }
                     }
+                    m_tempPathAttachment = null;
                 }
             }
             return bRet;

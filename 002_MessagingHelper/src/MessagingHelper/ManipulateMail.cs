@@ -186,10 +186,9 @@ namespace TORTEZA.MessagingHelper
           objrecurrence = objTaskItem.ObjectRecurrence;
         }
 
-        objstartdate = objrecurrence.RecurrenceStartDate;
-
         if ((null != objrecurrence))
         {
+          objstartdate = objrecurrence.RecurrenceStartDate;
           strRecurrencePattern = objrecurrence.RecurrencePattern.ToString();
             int iInterval;
             string strWeekDay;
@@ -225,9 +224,9 @@ namespace TORTEZA.MessagingHelper
               {
                   iInterval = objdailyRecurrence.Interval;
                 if (iInterval > 1)
-                  strRecurrence = "Occurs every " + iInterval + "days effective " + objstartdate.ToShortDateString() + " until " + objenddate.ToShortDateString() + " from " + ObjAppoitmentTime;
+                  strRecurrence = "Occurs every " + iInterval + " days effective " + objstartdate.ToShortDateString() + " until " + objenddate.ToShortDateString() + " from " + ObjAppoitmentTime;
                 else
-                  strRecurrence = "Occurs everey day effective " + objstartdate.ToShortDateString() + " until " + objenddate.ToShortDateString() + " from " + ObjAppoitmentTime;
+                  strRecurrence = "Occurs every day effective " + objstartdate.ToShortDateString() + " until " + objenddate.ToShortDateString() + " from " + ObjAppoitmentTime;
               }
             }
           }
@@ -471,7 +470,7 @@ namespace TORTEZA.MessagingHelper
 
             break;
           case "3":
-            strOrderNumber = "Third";
+            strOrderNumber = "Third ";
 
             break;
           case "4":

@@ -273,10 +273,11 @@ namespace TORTEZA.MessagingHelper
             string body = "";
             bool fNeedToAddBcc = false;
             string subject = p_emailItem.Subject;
+            Chilkat.Email email = null;
             try
             {
                 m_objLogFile.Error(p_emailItem.Subject);
-                Chilkat.Email email = new Chilkat.Email();
+                email = new Chilkat.Email();
                 string priority = "X-Priority";
                 if (p_emailItem.SentOn != DateTime.MinValue)
                 {
@@ -352,14 +353,16 @@ namespace TORTEZA.MessagingHelper
                 {
                     try
                     {
-                        MapiMessage acMapiMsg = new MapiMessage();
-                        acMapiMsg.SetBodyContent(p_emailItem.RTFBody, BodyContentType.Rtf);
-                        p_emailItem.HTMLBody = acMapiMsg.BodyHtml;
-                        htmlStr = p_emailItem.HTMLBody;
-                        acMapiMsg.Dispose();
+                        using (MapiMessage acMapiMsg = new MapiMessage())
+                        {
+                            acMapiMsg.SetBodyContent(p_emailItem.RTFBody, BodyContentType.Rtf);
+                            p_emailItem.HTMLBody = acMapiMsg.BodyHtml;
+                            htmlStr = p_emailItem.HTMLBody;
+                        }
                     }
                     catch (Exception e)
                     {
+                        m_objLogFile.Error(e.Message + "\n" + e.StackTrace);
                     }
                     //Code added to remove the unwanted/ junkcakes from body whenever some body are not extracted properly
                     if (!string.IsNullOrEmpty(p_emailItem.RTFBody) && string.IsNullOrEmpty(body))
@@ -441,9 +444,9 @@ namespace TORTEZA.MessagingHelper
                                         if (!string.IsNullOrEmpty(att.FileName))
                                             attName = att.FileName.Substring(0, att.FileName.LastIndexOf('.'));
                                         else if (!string.IsNullOrEmpty(att.DisplayName))
-                                            attName = att.DisplayName.Substring(0, att.FileName.LastIndexOf('.'));
+                                            attName = att.DisplayName.Substring(0, att.DisplayName.LastIndexOf('.'));
                                         else if (!string.IsNullOrEmpty(att.FileNameLong))
-                                            attName = att.FileNameLong.Substring(0, att.FileName.LastIndexOf('.'));
+                                            attName = att.FileNameLong.Substring(0, att.FileNameLong.LastIndexOf('.'));
                                     }
                                     catch (Exception ex)
                                     {
@@ -470,7 +473,7 @@ namespace TORTEZA.MessagingHelper
                                         }
 
                                         Mail tempitem = (Mail)att.EmbeddedMessage;
-                                        if (extension == ".msg")
+                                        if (string.Equals(extension, ".msg", StringComparison.OrdinalIgnoreCase))
                                         {
                                             if (convertEmailItemToMsg(ref tempitem, strNewPath, p_tempFolderPath, 1))
                                             {
@@ -786,13 +789,13 @@ namespace TORTEZA.MessagingHelper
                     switch (p_emailItem.Importance)
                     {
                         case 0:
-                            email.AddHeaderField(priority, "Low");
+                            email.AddHeaderField(priority, "5");
                             break;
                         case 1:
-                            email.AddHeaderField(priority, "Normal");
+                            email.AddHeaderField(priority, "3");
                             break;
                         case 2:
-                            email.AddHeaderField(priority, "High");
+                            email.AddHeaderField(priority, "1");
                             break;
                     }
                 }
@@ -830,6 +833,8 @@ namespace TORTEZA.MessagingHelper
             }
             finally
             {
+                if (email != null)
+                    email.Dispose();
                 if (isRecursive == 0)
                 {
                     if (m_tempPathAttachment != null)
@@ -846,6 +851,7 @@ namespace TORTEZA.MessagingHelper
                             }
                         }
                     }
+                    m_tempPathAttachment = null;
                 }
             }
             return isConverted;
