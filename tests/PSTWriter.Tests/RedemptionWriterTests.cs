@@ -107,11 +107,14 @@ namespace PSTWriter.Tests
                 "--b\r\nContent-Type: text/plain; name=a.txt\r\nContent-Disposition: attachment; filename=a.txt\r\n\r\nfile\r\n--b--\r\n");
             RedemptionWriter writer = Writer();
             var exported = new List<ItemInfo>();
+            var failed = new List<ItemInfo>();
             writer.OnExportSuccess += exported.Add;
+            writer.OnExportFailure += failed.Add;
             Assert.True(writer.AddItem(Folder(@"\($Inbox)"), Params(new Mail { m_strEMLFilePath = eml, Subject = "From EML" })));
-            Assert.True(writer.AddFolderItems(Folder(@"\($Sent)"), new GenericMessageItem[]
-                { new Mail { Subject = "From fields", SenderName = "Cy", SenderEmailAddress = "cy@example.com", To = "Dee", Body = "Hi" } }));
+            Assert.False(writer.AddFolderItems(Folder(@"\($Sent)"), new GenericMessageItem[]
+                { new Mail { Subject = "From fields", SenderName = "Cy", SenderEmailAddress = "cy@example.com", To = "Dee", Body = "Hi" }, null }));
             Assert.True(writer.AddFolderItems(Folder(@"\($Drafts)"), new[] { Params(new Mail { Subject = "Draft" }) }));
+            Assert.False(writer.AddFolderItems(Folder(@"\($Drafts)"), new[] { Params(new Mail { Subject = "Draft 2" }), Params(null) }));
             writer.Release();
 
             XElement fromEml = Items(Pst(), "Inbox").Single();
@@ -123,9 +126,22 @@ namespace PSTWriter.Tests
             Assert.Matches("^[0-9A-F]{32}$", Prop(fingerprint, "Value"));
             Assert.Equal(new[] { "From fields", "Cy", "cy@example.com", "Dee", "Hi", "True" },
                 Props(Items(Pst(), "Sent Items").Single(), "Subject", "SenderName", "SenderEmailAddress", "To", "Body", "Sent"));
-            Assert.Equal(new[] { "Draft", "False" }, Props(Items(Pst(), "Drafts").Single(), "Subject", "Sent"));
-            Assert.Equal(new[] { "From EML", "From fields", "Draft" }, exported.Select(i => i.Subject));
+            Assert.Equal(new[] { "Draft", "False" }, Props(Items(Pst(), "Drafts").First(), "Subject", "Sent"));
+            Assert.Equal(new[] { "From EML", "From fields", "Draft", "Draft 2" }, exported.Select(i => i.Subject));
+            Assert.Equal(2, failed.Count);
             Assert.All(exported, i => Assert.Equal(ItemType.Mail, i.Type));
+        }
+
+        [Fact]
+        public void MailFingerprints_AreThoseOfTheFilledMails_WithTheirCc()
+        {
+            RedemptionWriter writer = Writer();
+            foreach (string cc in new[] { "dee@example.com", "eve@example.com" })
+                Assert.True(writer.AddItem(Folder(@"\($Inbox)"), Params(new Mail { Subject = "Plan", SenderEmailAddress = "cy@example.com", To = "bob@example.com", CC = cc, Body = "Hi" })));
+            writer.Release();
+
+            string[] fingerprints = Items(Pst(), "Inbox").Select(i => Prop(List(i, "UserProperties").Single(), "Value")).ToArray();
+            Assert.Equal(2, fingerprints.Distinct().Count());
         }
 
         [Fact]
@@ -157,9 +173,11 @@ namespace PSTWriter.Tests
                     { Subject = "Review", Location = "Room 1", Start = new DateTime(2026, 3, 2, 10, 0, 0), End = new DateTime(2026, 3, 2, 11, 0, 0) }),
                 (@"\Export\Calendar", FolderType.Appointments, new AppointmentItem { ICSPath = File("c.ics", "BEGIN:VCALENDAR\r\nSUMMARY:Trip\r\nEND:VCALENDAR\r\n") }),
                 (@"\Export\Tasks", FolderType.Tasks, new TaskItem { Subject = "Report", Owner = "Ann", PercentComplete = 50, IsRecurring = true,
+                    FlagRequest = "Follow up", HTMLBody = "<p>Due</p>", RTFBody = @"{\rtf1 Due}",
                     ObjectRecurrence = new Recurrence { RecurrencePattern = RecType.Weekly, WeeklyRecurrence = new Weekly { Interval = 2, WeekDaysInNumber = 4 } } }),
-                (@"\Export\Notes", FolderType.Notes, new NoteItem { Subject = "Buy milk", Body = "Buy milk today", Color = 3 }),
-                (@"\Export\Journal", FolderType.Journals, new JournalItem { Subject = "Call Ann", Type = "Phone call", Duration = 30 }),
+                (@"\Export\Notes", FolderType.Notes, new NoteItem { Subject = "Buy milk", Body = "Buy milk today", Color = 3, FlagRequest = "Call back",
+                    Attachments = new AttachmentList { null, new Attachment { FileName = "list.txt", AsArray = new byte[] { 4 } } } }),
+                (@"\Export\Journal", FolderType.Journals, new JournalItem { Subject = "Call Ann", Type = "Phone call", Duration = 30, FlagRequest = "Review" }),
             };
             RedemptionWriter writer = Writer();
             foreach (var (path, type, item) in items)
@@ -185,13 +203,16 @@ namespace PSTWriter.Tests
             Assert.Equal(new[] { "Review", "Room 1", "2026-03-02T10:00:00", "2026-03-02T11:00:00" }, Props(appointments[0], "Subject", "Location", "Start", "End"));
             Assert.Contains("SUMMARY:Trip", Prop(appointments[1], "ImportedText"));
             XElement task = Items(Pst(), "Export", "Tasks").Single();
-            Assert.Equal(new[] { "Report", "Ann", "50", "IPM.Task" }, Props(task, "Subject", "Owner", "PercentComplete", "MessageClass"));
+            Assert.Equal(new[] { "Report", "Ann", "50", "IPM.Task", "Follow up", "<p>Due</p>", ((int)rdoBodyFormat.olFormatHTML).ToString() },
+                Props(task, "Subject", "Owner", "PercentComplete", "MessageClass", "FlagRequest", "HTMLBody", "BodyFormat"));
             Assert.Equal(new[] { ((int)rdoRecurrenceType.olRecursWeekly).ToString(), "2", "4" },
                 Props(List(task, "RecurrencePattern").Single(), "RecurrenceType", "Interval", "DayOfWeekMask"));
-            Assert.Equal(new[] { "Buy milk", "Buy milk today", "3", "IPM.StickyNote" },
-                Props(Items(Pst(), "Export", "Notes").Single(), "Subject", "Body", "Color", "MessageClass"));
-            Assert.Equal(new[] { "Call Ann", "Phone call", "30", "IPM.Activity" },
-                Props(Items(Pst(), "Export", "Journal").Single(), "Subject", "Type", "Duration", "MessageClass"));
+            XElement note = Items(Pst(), "Export", "Notes").Single();
+            Assert.Equal(new[] { "Buy milk", "Buy milk today", "3", "IPM.StickyNote", "Call back" },
+                Props(note, "Subject", "Body", "Color", "MessageClass", "FlagRequest"));
+            Assert.Equal(new[] { "list.txt" }, List(note, "Attachments").Select(at => Prop(at, "FileName")));
+            Assert.Equal(new[] { "Call Ann", "Phone call", "30", "IPM.Activity", "Review" },
+                Props(Items(Pst(), "Export", "Journal").Single(), "Subject", "Type", "Duration", "MessageClass", "FlagRequest"));
         }
 
         [Fact]
@@ -229,6 +250,17 @@ namespace PSTWriter.Tests
             Assert.Equal(p_splits ? new[] { Pst("out (1).pst") } : new string[0], changes.Select(c => c.ChangedFileName));
             Assert.All(changes, c => Assert.Equal(Pst(), c.OriginalFileName));
             Assert.Equal(new[] { "big" }, Subjects(p_splits ? Pst("out (1).pst") : Pst(), "Notes"));
+        }
+
+        [Fact]
+        public void Split_MeasuresTheNumberedPstThatWasOpened_WhenThePathWasTaken()
+        {
+            File("out.pst", new string('x', 2000));
+            RedemptionWriter writer = Writer(p_maxSize: 1000);
+            writer.AddItem(Folder("Notes"), Params(new NoteItem { Subject = "small" }));
+            writer.Release();
+
+            Assert.Equal(new[] { "small" }, Subjects(Pst("out(1).pst"), "Notes"));
         }
 
         [Fact]

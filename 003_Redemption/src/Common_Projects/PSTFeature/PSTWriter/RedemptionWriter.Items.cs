@@ -292,13 +292,14 @@ namespace PSTWriter
             if (task.FlagDueBy != DateTime.MinValue && task.FlagDueBy != DateTime.MaxValue)
                 rdoTask.FlagDueBy = task.FlagDueBy;
             rdoTask.FlagIcon = task.FlagIcon;
-            task.FlagRequest = task.FlagRequest;
+            rdoTask.FlagRequest = task.FlagRequest;
             rdoTask.FlagStatus = task.FlagStatus;
             rdoTask.HidePaperClip = task.HidePaperClip;
             if (!string.IsNullOrEmpty(task.HTMLBody) && !isBodySet)
             {
                 rdoTask.HTMLBody = task.HTMLBody;
                 rdoTask.BodyFormat = (int)rdoBodyFormat.olFormatHTML;
+                isBodySet = true;
             }
             rdoTask.Importance = task.Importance;
             rdoTask.InternetCodepage = task.InternetCodepage;
@@ -624,7 +625,9 @@ namespace PSTWriter
                             rdoTask["http://schemas.microsoft.com/mapi/id/{00062003-0000-0000-C000-000000000046}/81160102"] = task.RecurrenceState;
                     }
                     catch (Exception ex1)
-                    { }
+                    {
+                        m_objLogFile.LogError(CLASS_NAME, m_strProcessName, "While setting the recurrence state :: ", ex1);
+                    }
                 }
             }
         }
@@ -677,7 +680,7 @@ namespace PSTWriter
             if (noteItem.FlagDueBy != DateTime.MinValue && noteItem.FlagDueBy != DateTime.MaxValue)
                 rdoNote.FlagDueBy = noteItem.FlagDueBy;
             rdoNote.FlagIcon = noteItem.FlagIcon;
-            noteItem.FlagRequest = noteItem.FlagRequest;
+            rdoNote.FlagRequest = noteItem.FlagRequest;
             rdoNote.FlagStatus = noteItem.FlagStatus;
             rdoNote.Height = noteItem.Height;
             rdoNote.HidePaperClip = noteItem.HidePaperClip;
@@ -754,11 +757,12 @@ namespace PSTWriter
                             attachFileName = attachFileName + Path.DirectorySeparatorChar + custAttachFileName;
                         byte[] attachBytes = attach.AsArray;
                         File.WriteAllBytes(attachFileName, attachBytes);
-                        rdoNote.Attachments.Add(attachFileName, rdoAttachmentType.olByValue, f, attach.FileName);
+                        RDOAttachment fileAttachment = rdoNote.Attachments.Add(attachFileName, rdoAttachmentType.olByValue, f, attach.FileName);
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(fileAttachment);
                         if ((File.Exists(attachFileName)))
                             File.Delete(attachFileName);
                     }
-                    else if (attach.IsEmbeded == true)
+                    else if (attach != null && attach.IsEmbeded == true)
                     {
                         object iObj = rdoNote;
                         RDOAttachment rdoattachment = null;
@@ -819,7 +823,7 @@ namespace PSTWriter
             if (journalItem.FlagDueBy != DateTime.MinValue && journalItem.FlagDueBy != DateTime.MaxValue)
                 rdoJournal.FlagDueBy = journalItem.FlagDueBy;
             rdoJournal.FlagIcon = journalItem.FlagIcon;
-            journalItem.FlagRequest = journalItem.FlagRequest;
+            rdoJournal.FlagRequest = journalItem.FlagRequest;
             rdoJournal.FlagStatus = journalItem.FlagStatus;
             rdoJournal.HidePaperClip = journalItem.HidePaperClip;
             rdoJournal.Importance = journalItem.Importance;

@@ -27,6 +27,7 @@ namespace PSTWriter
         private RDOFolder m_RDOFolderDest;
         private Guid m_guid;
         private string m_strTempFolderPath;
+        private int m_fileFormat = (int)rdoStoreType.olStoreUnicode;
         #endregion Declarations
 
         #region Constructor
@@ -46,7 +47,8 @@ namespace PSTWriter
             this.m_RDOPstStoreDest = null;
 
             CreatePST(p_filePath, p_PSTFileMode, p_FileFormat);
-            m_pstFileName = p_filePath;
+            if (m_pstFileName == null)
+                m_pstFileName = p_filePath;
             m_originalPSTFileName = p_filePath;
             m_PSTMaxFileSize = p_PSTMaxFileSize;
             m_guid = Guid.NewGuid();
@@ -71,6 +73,7 @@ namespace PSTWriter
                 string fileNamePostSlash = p_fileName.Substring(slashIndex, p_fileName.Length - slashIndex);
                 p_fileName = RemoveInvalidCharsForPST(fileNamePostSlash);
                 p_fileName = fileNamePreSlash + Path.DirectorySeparatorChar + p_fileName;
+                m_pstFileName = p_fileName;
 
                 /* END */
 
@@ -120,6 +123,8 @@ namespace PSTWriter
                         if (p_FileFormat == 0)
                             p_FileFormat = (int)rdoStoreType.olStoreUnicode;
                         m_RDOPstStoreDest = m_RDOSessionForDest.LogonPstStore(newPath, p_FileFormat, storeName);
+                        m_pstFileName = newPath;
+                        m_fileFormat = p_FileFormat;
                         m_RDOPstStoreDest.ValidateIPMTree();
                         m_RDOFolderDest = m_RDOPstStoreDest.IPMRootFolder;
                     }
@@ -309,6 +314,7 @@ namespace PSTWriter
                 foreach (GenericMessageItem gmItem in p_objItems)
                 {
                     ItemInfo m_ObjInfoItem = new ItemInfo();
+                    itemCreated = false;
                     m_readrName = p_objFolder.m_objFolderID.m_objMailboxId.m_strReaderID;
                     m_ObjInfoItem.FolderPath = m_strCurrentFolder;
                     m_ObjInfoItem.ReaderID = m_readrName;
@@ -370,6 +376,7 @@ namespace PSTWriter
                     for (int i = 0; i < p_objParams.Length; i++)
                     {
                         ItemInfo m_ObjInfoItem = new ItemInfo();
+                        itemCreated = false;
                         m_readrName = p_objFolder.m_objFolderID.m_objMailboxId.m_strReaderID;
                         m_ObjInfoItem.FolderPath = m_strCurrentFolder;
                         m_ObjInfoItem.ReaderID = m_readrName;
@@ -1200,6 +1207,7 @@ namespace PSTWriter
                 catch (Exception ex1)
                 {
                     ex = ex1;
+                    m_objLogFile.LogError(CLASS_NAME, "SetContactProperties", "error in setting custom properties", ex);
                 }
                 RDOAttachment rdoattachment;
                 if (((f_contactItem.Attachments != null) && (f_contactItem.Attachments.Count > 0)))
@@ -2591,7 +2599,7 @@ namespace PSTWriter
                                     mailItem.Import(tempPath, (int)PSTFormatsType.olRFC822_Redemption);
                                 }
                                 dupeMd5HashValue = GetNoteMD5Hash(mailItem);
-                                receivedDate = createDateTime(newMail.ReceivedTime.Day, newMail.ReceivedTime.Month, newMail.ReceivedTime.Second, newMail.ReceivedTime.Minute, newMail.ReceivedTime.Hour, newMail.ReceivedTime.Year);
+                                receivedDate = createDateTime(mailItem.ReceivedTime.Day, mailItem.ReceivedTime.Month, mailItem.ReceivedTime.Second, mailItem.ReceivedTime.Minute, mailItem.ReceivedTime.Hour, mailItem.ReceivedTime.Year);
                                 columnName = "ReceivedTime";
                                 rdoItems = folder.Items.Restrict(columnName + " = '" + receivedDate + "'");
                                 for (dupeCounter = 1; dupeCounter <= rdoItems.Count; dupeCounter++)
@@ -2623,10 +2631,6 @@ namespace PSTWriter
                                 isItemCreated = false;
                                 return false;
                             }
-                            md5HashValue = GetNoteMD5Hash(newMail);
-                            rdoUserProps = newMail.UserProperties;
-                            rdoUserProps.Add("SysUserProp", rdoUserPropertyType.olText, null, null).Value = md5HashValue;
-
                             if (null != newMail)
                             {
                                 if (IsOLEObjectPresent(p_sysEmail) || string.IsNullOrEmpty(tempPath) || !System.IO.File.Exists(tempPath) || p_sysEmail.Size >= MAX_ITEM_SIZE)
@@ -2818,6 +2822,7 @@ namespace PSTWriter
                                 }
                                 catch (Exception rdoexception)
                                 {
+                                    m_objLogFile.LogError(CLASS_NAME, m_strProcessName, rdoexception);
                                 }
                             }
 
@@ -2826,6 +2831,9 @@ namespace PSTWriter
                             if (p_sysEmail.Sensitivity > 0)
                                 newMail.Sensitivity = p_sysEmail.Sensitivity;
 
+                            md5HashValue = GetNoteMD5Hash(newMail);
+                            rdoUserProps = newMail.UserProperties;
+                            rdoUserProps.Add("SysUserProp", rdoUserPropertyType.olText, null, null).Value = md5HashValue;
                             while (DiskFullContinue)
                             {
                                 try
@@ -2836,8 +2844,7 @@ namespace PSTWriter
                                 }
                                 catch (Exception Ex)
                                 {
-                                    if (Ex.Message.Contains("MAPI_E_NOT_ENOUGH_DISK")
-                                        || Ex.Message.Contains("MAPI_E_NOT_ENOUGH_MEMORY"))
+                                    if (Ex.Message.Contains("MAPI_E_NOT_ENOUGH_DISK"))
                                     {
                                         RaiseOnExportDriveFull();
                                     }
@@ -3057,7 +3064,7 @@ namespace PSTWriter
 
                 m_RDOPstStoreDest =
                 m_RDOSessionForDest.LogonPstStore(f_fileName,
-                 (int)rdoStoreType.olStoreDefault, storeName);
+                 m_fileFormat, storeName);
 
                 m_RDOFolderDest = m_RDOPstStoreDest.IPMRootFolder;
 
@@ -3131,7 +3138,7 @@ namespace PSTWriter
                     hashInput = hashInput + "," + recList.Trim();
 
                 string recListCC = "";
-                recListCC += p_EmailObj.To;
+                recListCC += p_EmailObj.CC;
                 recListCC += ",";
                 if (recListCC != null)
                     hashInput = hashInput + "," + recListCC.Trim();
@@ -3149,8 +3156,8 @@ namespace PSTWriter
                         string bodyText = tempHtmlBody.Trim();
                         hashInput = hashInput + "," + createMD5Hash(bodyText.Replace(" ", string.Empty));
                     }
-                    md5Hash = createMD5Hash(hashInput);
                 }
+                md5Hash = createMD5Hash(hashInput);
             }
             catch (Exception ex)
             {
