@@ -2981,19 +2981,19 @@ namespace PSTWriter
                 mailItem.Sensitivity = p_objSysEmail.Sensitivity;
 
 
-                switch (p_objSysEmail.BodyFormat.ToString())
+                switch (p_objSysEmail.BodyFormat)
                 {
-                    case "RICHTEXT":
+                    case BodyFormat.BODY_FORMAT_RTF:
                         mailItem.DownloadPictures = true;
                         mailItem.BodyFormat = (int)rdoBodyFormat.olFormatPlain;
                         mailItem.Body = p_objSysEmail.Body;
                         break;
-                    case "HTML":
+                    case BodyFormat.BODY_FORMAT_HTML:
                         mailItem.DownloadPictures = true;
                         mailItem.BodyFormat = (int)rdoBodyFormat.olFormatHTML;
                         mailItem.Body = p_objSysEmail.Body;
                         break;
-                    case "PLAINTEXT":
+                    case BodyFormat.BODY_FORMAT_PLAIN:
                         mailItem.Body = p_objSysEmail.Body;
                         break;
                 }
