@@ -114,7 +114,7 @@ namespace PSTWriter.Tests
             Assert.False(writer.AddFolderItems(Folder(@"\($Sent)"), new GenericMessageItem[]
                 { new Mail { Subject = "From fields", SenderName = "Cy", SenderEmailAddress = "cy@example.com", To = "Dee", Body = "Hi" }, null }));
             Assert.True(writer.AddFolderItems(Folder(@"\($Drafts)"), new[] { Params(new Mail { Subject = "Draft" }) }));
-            Assert.False(writer.AddFolderItems(Folder(@"\($Drafts)"), new[] { Params(new Mail { Subject = "Draft 2" }), Params(null) }));
+            Assert.False(writer.AddFolderItems(Folder(@"\Outbox"), new[] { Params(new Mail { Subject = "Queued" }), Params(null) }));
             writer.Release();
 
             XElement fromEml = Items(Pst(), "Inbox").Single();
@@ -126,8 +126,8 @@ namespace PSTWriter.Tests
             Assert.Matches("^[0-9A-F]{32}$", Prop(fingerprint, "Value"));
             Assert.Equal(new[] { "From fields", "Cy", "cy@example.com", "Dee", "Hi", "True" },
                 Props(Items(Pst(), "Sent Items").Single(), "Subject", "SenderName", "SenderEmailAddress", "To", "Body", "Sent"));
-            Assert.Equal(new[] { "Draft", "False" }, Props(Items(Pst(), "Drafts").First(), "Subject", "Sent"));
-            Assert.Equal(new[] { "From EML", "From fields", "Draft", "Draft 2" }, exported.Select(i => i.Subject));
+            Assert.Equal(new[] { "Draft", "False" }, Props(Items(Pst(), "Drafts").Single(), "Subject", "Sent"));
+            Assert.Equal(new[] { "From EML", "From fields", "Draft", "Queued" }, exported.Select(i => i.Subject));
             Assert.Equal(2, failed.Count);
             Assert.All(exported, i => Assert.Equal(ItemType.Mail, i.Type));
         }

@@ -221,7 +221,6 @@ namespace TORTEZA.MessagingHelper
                         }
                     }
                 } while (bytesReadLast != 0);
-                inputStream.Close();
                 byte[] result;
 
                 switch (pHash)
@@ -298,7 +297,6 @@ namespace TORTEZA.MessagingHelper
                         sha256Obj.TransformBlock(dataBufferLast, 0, bytesRead, dataBufferLast, 0);
                     }
                 } while (bytesReadLast != 0);
-                inputStream.Close();
                 try
                 {
                     l_dHash.Add(enum_hash.MD5, BitConverter.ToString(md5Obj.Hash).Replace("-", ""));

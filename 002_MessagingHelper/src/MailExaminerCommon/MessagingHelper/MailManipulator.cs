@@ -820,12 +820,6 @@ namespace TORTEZA.MessagingHelper
                 else
                     isConverted = false;
 
-                if (email != null)
-                {
-                    email.Dispose();
-                    email = null;
-                }
-
             }
             catch (Exception e)
             {
